@@ -1,0 +1,22 @@
+using BELTELIO;
+using UnityEngine;
+public class EventArgs_Player_生命_Change:BELTELIO_EventArgs
+{
+    public static int _EventID => typeof(EventArgs_Player_生命_Change).GetHashCode();
+    public float _当前Val { get; private set; }
+    public float _变动Val { get; private set; }
+    public float _最大Val { get; private set; }
+    
+    /// <summary>
+    /// Listeners get current, change and maximum together, so a display can compute a ratio without
+    /// querying the player.
+    /// </summary>
+    public static void Trigger(float 当前Val,float 变动Val,float 最大Val)
+    {
+        var args=new EventArgs_Player_生命_Change();
+            args._当前Val=当前Val;
+            args._变动Val=变动Val;
+            args._最大Val=最大Val;
+        BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.Trigger(_EventID, args);
+    }
+}

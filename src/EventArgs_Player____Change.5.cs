@@ -1,0 +1,21 @@
+using BELTELIO;
+using UnityEngine;
+public class EventArgs_Player_经验_Change:BELTELIO_EventArgs
+{
+    public static int _EventID => typeof(EventArgs_Player_经验_Change).GetHashCode();
+    public float _当前Val { get; private set; }
+    public float _变动Val { get; private set; }
+    public float _最大Val { get; private set; }
+    
+    /// <summary>
+    /// Same three-value layout as the other stat events, so one listener pattern fits all of them.
+    /// </summary>
+    public static void Trigger(float 当前Val,float 变动Val,float 最大Val)
+    {
+        var args=new EventArgs_Player_经验_Change();
+            args._当前Val=当前Val;
+            args._变动Val=变动Val;
+            args._最大Val=最大Val;
+        BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.Trigger(_EventID, args);
+    }
+}

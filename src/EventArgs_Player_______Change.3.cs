@@ -1,0 +1,25 @@
+using BELTELIO;
+using UnityEngine;
+public class EventArgs_Player_化形_神力_Change:BELTELIO_EventArgs
+{
+    /// <summary>
+    /// The event ID is the type's hash code, so it is stable within one run; listeners must read it
+    /// from this property, not store a literal.
+    /// </summary>
+    public static int _EventID => typeof(EventArgs_Player_化形_神力_Change).GetHashCode();
+    public float _当前Val { get; private set; }
+    public float _变动Val { get; private set; }
+    public float _最大Val { get; private set; }
+    
+    /// <summary>
+    /// Values are passed through unchecked; the sender decides whether 变动Val is a signed delta.
+    /// </summary>
+    public static void Trigger(float 当前Val,float 变动Val,float 最大Val)
+    {
+        var args=new EventArgs_Player_化形_神力_Change();
+            args._当前Val=当前Val;
+            args._变动Val=变动Val;
+            args._最大Val=最大Val;
+        BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.Trigger(_EventID, args);
+    }
+}
