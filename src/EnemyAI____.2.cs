@@ -1,5 +1,5 @@
 using UnityEngine;
-using DSB;
+using BELTELIO;
 
 /// <summary>
 /// Boss with a guard stance: while _Is铜头铁臂 is set, the next hit does no damage and only clears the

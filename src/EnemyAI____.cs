@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
-using DSB;
+using BELTELIO;
 
 /// <summary>
 /// Base for the pillar-climbing boss states; caches the owner cast to EnemyAI_沙国王 so subclasses

@@ -1,5 +1,5 @@
 using DG.Tweening;
-using DSB;
+using BELTELIO;
 using UnityEngine;
 using static EnemyState_Boss;
 
@@ -22,13 +22,13 @@ public class EnemyAI_幽魂_金池 : EnemyAI_幽魂
         // Ascension is registered after the base states, so the base set is already in place.
         _FSM.states.Add(EnemyStateName_Type.飞升, new EnemyState_金池_飞升().Init(_Data));
         _已经飞升 = false;
-        _AudioS_金池长老入场 = DSB_MonoSingleton<AudioManager>.Instance.F_GO_Play_SFX_金池长老入场();
+        _AudioS_金池长老入场 = BELTELIO_MonoSingleton<AudioManager>.Instance.F_GO_Play_SFX_金池长老入场();
         // Paired with the unsubscribe in OnDestroy; without it the event manager would keep
         // calling into a destroyed boss.
-        DSB_MonoSingleton<DSB_EventManager>.Instance.Subscribe(EventArgs_Player_死亡._EventID, F_销毁音效);
+        BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.Subscribe(EventArgs_Player_死亡._EventID, F_销毁音效);
     }
 
-    private void F_销毁音效(DSB_EventArgs args)
+    private void F_销毁音效(BELTELIO_EventArgs args)
     {
         // Guards against a second fade, since both the player death event and OnDestroy can reach
         // here.
@@ -52,7 +52,7 @@ public class EnemyAI_幽魂_金池 : EnemyAI_幽魂
 
     protected override void OnDestroy()
     {
-        DSB_MonoSingleton<DSB_EventManager>.Instance.UnSubscribe(EventArgs_Player_死亡._EventID, F_销毁音效);
+        BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.UnSubscribe(EventArgs_Player_死亡._EventID, F_销毁音效);
         // Passing null is fine because the handler never reads its argument.
         F_销毁音效(null);
         base.OnDestroy();
@@ -108,7 +108,7 @@ public class EnemyAI_幽魂_金池 : EnemyAI_幽魂
         }
         if (_Data._Curr生命 <= 0)
         {
-            DSB_MonoSingleton<GameManager>.Instance.F_获得经验(_Data._击杀经验值);
+            BELTELIO_MonoSingleton<GameManager>.Instance.F_获得经验(_Data._击杀经验值);
             F_Action_Boss死亡();
             ChangeState(EnemyStateName_Type.死亡);
         }

@@ -3,6 +3,6 @@ using UnityEngine;
 /// <summary>
 /// Concrete state type that binds the generic parameters for bosses.
 /// </summary>
-public class EnemyState_Boss : EnemyState_Base<EnemyAI_Boss, EnemyState_Boss, Enemy_StateData_Boss>
+public partial class EnemyState_Boss : EnemyState_Base<EnemyAI_Boss, EnemyState_Boss, Enemy_StateData_Boss>
 {
 }

@@ -1,4 +1,4 @@
-using DSB;
+using BELTELIO;
 using System.Collections;
 using UnityEngine;
 using static EnemyState_Boss;
@@ -9,7 +9,7 @@ using static EnemyState_Boss;
 /// </summary>
 public class EnemyState_幽魂_攻击 : EnemyState_Boss
 {
-    private SO_Item_招式系数_金池 _系数Data = DSB_MonoSingleton<MyDataManager>.Instance._Data_Enemy._ItemData_招式系数_金池;
+    private SO_Item_招式系数_金池 _系数Data = BELTELIO_MonoSingleton<MyDataManager>.Instance._Data_Enemy._ItemData_招式系数_金池;
 
     private Coroutine _Cor_攻击;
     /// <summary>

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DSB;
+using BELTELIO;
 
 /// <summary>
 /// Attack state that runs one randomly chosen combo coroutine, which then returns to 站立 itself.

@@ -28,7 +28,7 @@ public class EnemyState_狼剑客_追击 : EnemyState_狼剑客
 
         _Ani.Play("移动");
         _StartPos = _Mono.transform.position;
-        var tar = _Data._Pos_追击目标位置;
+        Vector2 tar = _Data._Pos_追击目标位置;
 
         // The offset puts the stop point 1 to 3 units on this enemy's side of the target, e.g.
         // target x=10 and self x=14 gives a point between 11 and 13.

@@ -1,5 +1,5 @@
 using DG.Tweening;
-using DSB;
+using BELTELIO;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -44,17 +44,17 @@ public class Enemy_金池_僵尸 : MonoBehaviour, IBeAttack, I定身术
         _SR_Model = transform.Find("Model").GetComponent<SpriteRenderer>();
         _SR_影子 = transform.Find("影子").GetComponent<SpriteRenderer>();
         // Map changes destroy all zombies; this is paired with the unsubscribe in OnDestroy.
-        DSB_MonoSingleton<DSB_EventManager>.Instance.Subscribe(EventArgs_切换地图._EventID, F_On_Event_切换地图);
+        BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.Subscribe(EventArgs_切换地图._EventID, F_On_Event_切换地图);
     }
 
-    public void F_On_Event_切换地图(DSB_EventArgs args)
+    public void F_On_Event_切换地图(BELTELIO_EventArgs args)
     {
         Destroy(gameObject);
     }
 
     private void OnDestroy()
     {
-        DSB_MonoSingleton<DSB_EventManager>.Instance.UnSubscribe(EventArgs_切换地图._EventID, F_On_Event_切换地图);
+        BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.UnSubscribe(EventArgs_切换地图._EventID, F_On_Event_切换地图);
     }
 
     private void FixedUpdate()
@@ -115,7 +115,7 @@ public class Enemy_金池_僵尸 : MonoBehaviour, IBeAttack, I定身术
         // Knocked straight away from the attacker at speed 15 for half a second.
         _Rb2D.velocity = 15 * new Vector2(transform.position.x - _BeAttack_Pos.x, 0).normalized;
         transform.localScale = new Vector3(_BeAttack_Pos.x > transform.position.x ? 1 : -1, 1, 1);
-        DSB_MonoSingleton<AudioManager>.Instance.F_Play_SFX_小妖死亡();
+        BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_小妖死亡();
         yield return new WaitForSeconds(0.5f);
         _Rb2D.velocity = Vector2.zero;
         _Ani.Play("死亡");

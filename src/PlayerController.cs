@@ -1,12 +1,12 @@
 using System.Collections;
 using System.Collections.Generic;
-using DSB;
+using BELTELIO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public class PlayerController : MonoBehaviour, IBeAttack
 {
-    public DSB_FSM<Player_StateName_Type, Player_StateBase> _FSM = new DSB_FSM<Player_StateName_Type, Player_StateBase>();
+    public BELTELIO_FSM<Player_StateName_Type, Player_StateBase> _FSM = new BELTELIO_FSM<Player_StateName_Type, Player_StateBase>();
 
     #region 实现攻击接口
     public Vector2 _BeAttack_Pos { get; set; }
@@ -83,17 +83,17 @@ public class PlayerController : MonoBehaviour, IBeAttack
         if (Init())
         {
             //Player还未实例化完，必须放在Start中
-            DSB_MonoSingleton<GameManager>.Instance._PC = this;
+            BELTELIO_MonoSingleton<GameManager>.Instance._PC = this;
         }
 
         // Both map changes and returning to the main page reset the player to normal movement
         // through the same handler.
-        DSB_MonoSingleton<DSB_EventManager>.Instance.Subscribe(EventArgs_切换地图._EventID, F_切换场景_PlayerTo正常移动);
-        DSB_MonoSingleton<DSB_EventManager>.Instance.Subscribe(EventArgs_回到主页._EventID, F_切换场景_PlayerTo正常移动);
+        BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.Subscribe(EventArgs_切换地图._EventID, F_切换场景_PlayerTo正常移动);
+        BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.Subscribe(EventArgs_回到主页._EventID, F_切换场景_PlayerTo正常移动);
 
     }
 
-    public void F_切换场景_PlayerTo正常移动(DSB_EventArgs args)
+    public void F_切换场景_PlayerTo正常移动(BELTELIO_EventArgs args)
     {
         // A dead player is left in the death state across scene changes.
         if (_Data._Is死亡) return;
@@ -159,7 +159,7 @@ public class PlayerController : MonoBehaviour, IBeAttack
             if (newState._Data_Player_招式系数._气力消耗 > 0 && _Data._Curr气力 < newState._Data_Player_招式系数._气力消耗)
             {
                 Debug.LogError($"气力不足，无法切换:" + state.ToString());
-                DSB_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_力竭();
+                BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_力竭();
                 EventArgs_Player状态提示.Trigger("气力不足!", _Data._Mono组件._TipsUI);
                 _FSM.ChangeState(Player_StateName_Type.正常移动);
                 return;
@@ -227,7 +227,7 @@ public class PlayerController : MonoBehaviour, IBeAttack
 
     public void F_重置状态()
     {
-        DSB_MonoSingleton<UIManager>.Instance._Data._UI_InGame._InGame_Main.F_化形_广智(false);
+        BELTELIO_MonoSingleton<UIManager>.Instance._Data._UI_InGame._InGame_Main.F_化形_广智(false);
         _Data.F_初始化属性();
         _Data.F_触发所有事件();
         _Data.F_重生技能CD();
@@ -383,11 +383,11 @@ public class PlayerMono组件 : MonoBehaviour
 
     public void F_Ani_Paly_AudioC_轻击()
     {
-        DSB_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_轻攻击();
+        BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_轻攻击();
     }
     public void F_Ani_Paly_AudioC_重击()
     {
-        DSB_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_重攻击();
+        BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_重攻击();
     }
 }
 public class PlayerState_AK : Player_StateBase
@@ -518,7 +518,7 @@ public class PlayerState_喝酒 : Player_StateBase
         // The heal is a fraction of max health. For example, with a max of 100 and 葫芦_恢复 of 0.3,
         // the player gains 30.
         _Data._Curr生命 += _Data._Max生命 * _Data._葫芦_恢复;
-        DSB_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_喝酒();
+        BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_喝酒();
     }
 
     public override void OnExit()
@@ -556,7 +556,7 @@ public class PlayerState_完美闪避 : Player_StateBase
         _Data._可以受击 = false;
         _Timer = 0.3f;
         _NextState = Player_StateName_Type.正常移动;
-        DSB_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_完美闪避();
+        BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_完美闪避();
     }
 
     public override void OnExit()
@@ -608,7 +608,7 @@ public class PlayerState_定身术 : Player_StateBase
         //扣除蓝和冷却时间
         _Data.F_设置技能CD(_Data._定身术TimerID, _Data_Player_技能._冷却时间);
         _Data._Curr法力 -= _Data_Player_技能._法力消耗;
-        DSB_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_定身术();
+        BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_定身术();
 
     }
 
@@ -905,7 +905,7 @@ public class PlayerState_正常移动 : Player_StateBase
         if (_Data._IsOk_精魄)
         {
             ChangeState(Player_StateName_Type.精魄);
-            DSB_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_精魄();
+            BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_精魄();
         }
         else
         {

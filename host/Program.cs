@@ -1,0 +1,164 @@
+// The start: does the engine player's part. Opens the game's scene (creates its manager objects), runs frames on
+// simulated time, takes typed commands on standard input and prints the screen as text.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using BELTELIO;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.InputSystem;
+using UnityEngine.UI;
+
+public static class Program
+{
+    /// <summary>Creates the scene's objects as the scene holds them, and runs its first frame.</summary>
+    public static void OpenScene()
+    {
+        EngineLoop.Reset();
+        Placeholders.Create<Camera>("Main Camera").gameObject.AddComponent<CameraController>();
+        Placeholders.Create<BELTELIO_EventManager>("EventManager");
+        Placeholders.Create<BELTELIO_TimerManager>("TimerManager");
+        Placeholders.Create<MyDataManager>("MyDataManager");
+        Placeholders.Create<MyInputManager>("MyInputManager");
+        Placeholders.Create<AudioManager>("AudioManager");
+        Placeholders.Create<GameManager>("GameManager");
+        Placeholders.Create<MapManager>("MapManager");
+        Placeholders.Create<UIManager>("UIManager");
+        EngineLoop.Frame();
+    }
+
+    public static void Main()
+    {
+        Console.OutputEncoding = Encoding.UTF8;
+        OpenScene();
+        Console.WriteLine("Scene open. Type 'help' for the commands.");
+        string line;
+        while (!Application.quitRequested && (line = Console.ReadLine()) != null)
+        {
+            var answer = Run(line.Trim());
+            if (answer != null) Console.WriteLine(answer);
+        }
+    }
+
+    /// <summary>Carries out one command; returns what to print.</summary>
+    public static string Run(string line)
+    {
+        var a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (a.Length == 0) return null;
+        float F(int i) => float.Parse(a[i], CultureInfo.InvariantCulture);
+        string rest = string.Join(" ", a.Skip(1));
+        switch (a[0])
+        {
+            case "help":
+                return "key|hold|release <key or pad.<button>>, stick <x> <y>, joystick <x> <y>, click <object>, down|up <object>, " +
+                       "slider <object> <value>, wait <seconds>, spawn <prefab path> <x> <y>, show, quit";
+            case "key":
+                if (!Press(a[1], true)) return $"no key '{a[1]}'";
+                EngineLoop.Frame(); Press(a[1], false); EngineLoop.Frame();
+                return null;
+            case "hold":
+            case "release":
+                if (!Press(a[1], a[0] == "hold")) return $"no key '{a[1]}'";
+                EngineLoop.Frame();
+                return null;
+            case "stick":
+                Gamepad.current.SetLeftStick(new Vector2(F(1), F(2))); EngineLoop.Frame();
+                return null;
+            case "joystick":
+                var js = Find<FloatingJoystick>(null);
+                if (js == null) return "no on-screen joystick";
+                js.SetInput(new Vector2(F(1), F(2))); EngineLoop.Frame();
+                return null;
+            case "click":
+            case "down":
+            case "up":
+                var go = FindObject(rest);
+                if (go == null) return $"nothing named '{rest}' on screen";
+                bool reached = a[0] == "click" ? EventSystem.Click(go) : a[0] == "down" ? EventSystem.PointerDown(go) : EventSystem.PointerUp(go);
+                EngineLoop.Frame();
+                return reached ? null : $"'{rest}' does not take clicks now";
+            case "slider":
+                var slider = Find<Slider>(string.Join(" ", a.Skip(1).Take(a.Length - 2)));
+                if (slider == null) return "no such slider";
+                slider.value = F(a.Length - 1); EngineLoop.Frame();
+                return null;
+            case "wait":
+                EngineLoop.Run(F(1));
+                return null;
+            case "spawn":
+                var type = typeof(GameManager).Assembly.GetType(a[1].Split('/').Last());
+                if (type == null) return $"no prefab '{a[1]}'";
+                var prefab = (Component)typeof(Resources).GetMethod("Load").MakeGenericMethod(type).Invoke(null, new object[] { a[1] });
+                UnityEngine.Object.Instantiate(prefab, new Vector3(F(2), F(3)), Quaternion.identity);
+                EngineLoop.Frame();
+                return null;
+            case "show":
+                return Show();
+            case "quit":
+                Application.Quit();
+                return null;
+        }
+        return $"unknown command '{a[0]}' (type 'help')";
+    }
+
+    static bool Press(string name, bool down)
+    {
+        if (name.StartsWith("pad.") && Enum.TryParse<GamepadButton>(name.Substring(4), true, out var b))
+        {
+            if (down) Gamepad.current.Press(b); else Gamepad.current.Release(b);
+            return true;
+        }
+        if (!Keyboard.TryParseKey(name, out var k)) return false;
+        if (down) Keyboard.current.Press(k); else Keyboard.current.Release(k);
+        return true;
+    }
+
+    static T Find<T>(string name) where T : Component =>
+        UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => name == null || c.name == name);
+
+    static GameObject FindObject(string name) =>
+        UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
+
+    static object Get(object o, string member)
+    {
+        var t = o?.GetType();
+        var f = t?.GetField(member, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+        return f != null ? f.GetValue(o) : t?.GetProperty(member)?.GetValue(o);
+    }
+
+    /// <summary>What the screen holds, as text.</summary>
+    public static string Show()
+    {
+        var s = new StringBuilder();
+        s.AppendLine($"UI state: {BELTELIO_MonoSingleton<UIManager>.Instance._FSM.currStateName}");
+        foreach (var panel in UnityEngine.Object.FindObjectsOfType<UIBase>().Where(p => p._CG.alpha > 0 && Visible(p.transform)))
+        {
+            var texts = panel.GetComponentsInChildren<Text>().Where(t => t.GetComponentInParent<UIBase>() == panel && !string.IsNullOrEmpty(t.text) && Visible(t.transform));
+            s.AppendLine($"  panel {panel.name}: " + string.Join(" | ", texts.Select(t => $"{t.name}: {t.text}")));
+        }
+        var bgm = BELTELIO_MonoSingleton<AudioManager>.Instance._AudioS_BGM;
+        s.AppendLine($"Music: {(bgm.isPlaying ? bgm.clip.name : "none")} (volume {bgm.volume:0.##}); effects volume {BELTELIO_MonoSingleton<AudioManager>.Instance._AudioS_SFX.volume:0.##}");
+        var pc = UnityEngine.Object.FindObjectOfType<PlayerController>();
+        if (pc != null)
+        {
+            var d = pc._Data;
+            s.AppendLine($"Player at {pc.transform.position}, state {pc._FSM.currStateName}, HP {d._Curr生命:0.#}/{d._Max生命:0.#}, " +
+                         $"mana {d._Curr法力:0.#}, stamina {d._Curr气力:0.#}, beans {d._Curr豆子}, wine {d._Curr酒}, level {d._Curr等级}");
+        }
+        foreach (var e in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m is IEnemy))
+        {
+            var d = Get(e, "_Data");
+            s.AppendLine($"Enemy {e.GetType().Name} at {e.transform.position}, state {Get(Get(e, "_FSM"), "currStateName")}, HP {Get(d, "_Curr生命"):0.#}/{Get(d, "_MaxHP"):0.#}");
+        }
+        return s.ToString().TrimEnd();
+    }
+
+    /// <summary>Shown when active and no CanvasGroup on the way up is transparent.</summary>
+    static bool Visible(Transform t)
+    {
+        if (!t.gameObject.activeInHierarchy) return false;
+        for (; t != null; t = t.parent) if (t.GetComponent<CanvasGroup>() is CanvasGroup cg && cg.alpha <= 0) return false;
+        return true;
+    }
+}

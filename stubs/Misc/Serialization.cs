@@ -1,0 +1,13 @@
+// Stands in for the engine's UnityEngine.Serialization: FormerlySerializedAs (an old field name for
+// loading older assets; no effect here).
+using System;
+
+namespace UnityEngine.Serialization
+{
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public class FormerlySerializedAsAttribute : Attribute
+    {
+        public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
+        public string oldName { get; }
+    }
+}
