@@ -114,11 +114,11 @@ public static class Program
         return true;
     }
 
+    /// <summary>The object of that name that is on screen, else any of that name.</summary>
     static T Find<T>(string name) where T : Component =>
-        UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => name == null || c.name == name);
+        UnityEngine.Object.FindObjectsOfType<T>().Where(c => name == null || c.name == name).OrderBy(c => Visible(c.transform) ? 0 : 1).FirstOrDefault();
 
-    static GameObject FindObject(string name) =>
-        UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
+    static GameObject FindObject(string name) => Find<Transform>(name)?.gameObject;
 
     static object Get(object o, string member)
     {

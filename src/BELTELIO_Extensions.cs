@@ -30,10 +30,7 @@ namespace BELTELIO
             return true;
         }
     }
-}
 
-namespace BELTELIO
-{
     /// <summary> 二维向量的小工具 </summary>
     public static class VectorExts
     {

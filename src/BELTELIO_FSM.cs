@@ -47,9 +47,16 @@ namespace BELTELIO
         public TKey currStateName { get; private set; }
         public event Action<TKey, TKey> OnStateChange;
 
+        bool _已进入;
+        /// <summary>The first state added is the one the machine starts in, before any ChangeState (which does not exit it).</summary>
         public void AddState(TKey key, TState state)
         {
             states[key] = state;
+            if (currState == null)
+            {
+                currState = state;
+                currStateName = key;
+            }
         }
 
         public void ChangeState(TKey key)
@@ -60,7 +67,8 @@ namespace BELTELIO
                 return;
             }
             TKey last = currStateName;
-            currState?.OnExit();
+            if (_已进入) currState?.OnExit();
+            _已进入 = true;
             currState = next;
             currStateName = key;
             // Raised before OnEnter, so a change made inside OnEnter is reported after this one.

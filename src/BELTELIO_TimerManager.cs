@@ -38,7 +38,7 @@ namespace BELTELIO
                 // An action run earlier in this loop may have removed or replaced this timer.
                 if (!_Dict_Timer.TryGetValue(id, out Timer timer)) continue;
                 timer._Time -= dt;
-                if (timer._Time > 0) continue;
+                if (timer._Time > 1e-4f) continue;
                 // Removed before running, so the action can add a new timer under the same id.
                 _Dict_Timer.Remove(id);
                 if (timer._Owner is UnityEngine.Object obj && obj == null) continue;

@@ -15,6 +15,8 @@ public class UIManager : BELTELIO_MonoSingleton<UIManager>
     protected override void Awake()
     {
         base.Awake();
+        // 上一个状态 = 进入当前状态之前的状态（在旧状态OnExit之后、新状态OnEnter之前记下）
+        _FSM.OnStateChange += (last, now) => _Data._上一个状态 = last;
         _FSM.AddState(Enum_UIState.默认主页, new UIState_默认主页().Init(_Data));
         _FSM.AddState(Enum_UIState.切换地图, new UIState_切换地图().Init(_Data));
         _FSM.AddState(Enum_UIState.游戏主界面, new UIState_游戏主界面().Init(_Data));
@@ -30,11 +32,10 @@ public class UIManager : BELTELIO_MonoSingleton<UIManager>
     }
 
     /// <summary>
-    /// 记下上一个状态；Exit结束=false 时，离开暂停界面会先用遮罩盖住并隐藏上一个地图。
+    /// Exit结束=false 时，离开暂停界面会先用遮罩盖住并隐藏上一个地图。
     /// </summary>
     public void ChangeState(Enum_UIState state, bool Exit结束)
     {
-        _Data._上一个状态 = _FSM.currStateName;
         _Data._Exit结束 = Exit结束;
         _FSM.ChangeState(state);
     }

@@ -32,7 +32,7 @@ namespace DG.Tweening
             if (complete && !_completed) { Goto(_loops < 0 ? _duration : FullDuration); Complete(); }
         }
 
-        internal void Complete() { _completed = true; _onComplete?.Invoke(); }
+        internal void Complete() { _completed = true; if (_onComplete != null) UnityEngine.EngineLoop.Guard(() => _onComplete()); }
 
         internal virtual bool Has(object target) => ReferenceEquals(_target, target);
 

@@ -76,7 +76,7 @@ namespace UnityEngine.EventSystems
         {
             if (go == null) return;
             _dispatching++;
-            try { foreach (var c in go.GetComponents<Component>()) if (c is T h && F_On(c)) f(h); }
+            try { foreach (var c in go.GetComponents<Component>()) if (c is T h && F_On(c)) EngineLoop.Guard(() => f(h)); }
             finally { _dispatching--; }
         }
 

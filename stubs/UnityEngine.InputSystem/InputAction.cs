@@ -176,7 +176,7 @@ namespace UnityEngine.InputSystem
         {
             phase = p;
             if (p == InputActionPhase.Performed) _wasPerformed = true;
-            handler?.Invoke(new CallbackContext(this, p));
+            if (handler != null) EngineLoop.Guard(() => handler(new CallbackContext(this, p)));
             if (p == InputActionPhase.Canceled && enabled) phase = InputActionPhase.Waiting;
         }
 

@@ -105,7 +105,7 @@ namespace UnityEngine
 
         static System.Reflection.FieldInfo[] Fields(Type t) =>
             t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
-             .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsNotSerialized && !f.IsInitOnly).ToArray();
+             .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && (f.Attributes & System.Reflection.FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly).ToArray();
 
         static void Fill(JsonNode node, object target)
         {
@@ -119,6 +119,7 @@ namespace UnityEngine
             if (v == null) return t.IsValueType ? Activator.CreateInstance(t) : null;
             if (t == typeof(string)) return v.GetValue<string>();
             if (t.IsEnum) return Enum.ToObject(t, v.GetValue<int>());
+            if (t == typeof(bool)) return v.GetValue<bool>();
             if (t.IsPrimitive) return Convert.ChangeType(v.GetValue<double>(), t);
             if (typeof(Object).IsAssignableFrom(t))
             {
@@ -163,9 +164,8 @@ namespace UnityEngine
             }
             else if (typeof(Component).IsAssignableFrom(typeof(T)))
             {
-                var c = Placeholders.Create(typeof(T), path.Split('/').Last(), true);
-                if (File.Exists(file)) PrefabView.Apply(c, File.ReadAllText(file));
-                r = c;
+                var name = path.Split('/').Last();
+                r = File.Exists(file) ? PrefabView.Create(typeof(T), name, File.ReadAllText(file)) : Placeholders.Create(typeof(T), name, true);
             }
             if (r != null) { r.name = path.Split('/').Last(); _loaded[(typeof(T), path)] = r; }
             return (T)r;

@@ -63,7 +63,13 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.unscaledTime += Step;
             Time.frameCount++;
-            foreach (var m in Live()) if (!m._started && Alive(m)) { m._started = true; Send(m, "Start"); }
+            // Objects made by a Start get theirs before the first Update too.
+            for (int round = 0; round < 8; round++)
+            {
+                var starting = Live().Where(m => !m._started).ToList();
+                if (starting.Count == 0) break;
+                foreach (var m in starting) if (!m._started && Alive(m)) { m._started = true; Send(m, "Start"); }
+            }
             if (Time.timeScale > 0)
             {
                 foreach (var m in Live()) if (m._started && Alive(m)) Send(m, "FixedUpdate");
@@ -106,6 +112,13 @@ namespace UnityEngine
                 // As in the engine, an exception in a script message is logged and the frame goes on.
                 Console.Error.WriteLine($"{m.GetType().Name}.{message}: {e.InnerException}");
             }
+        }
+
+        /// <summary>Runs a script callback; as in the engine, an exception is logged and the frame goes on.</summary>
+        internal static void Guard(Action a)
+        {
+            try { a(); }
+            catch (Exception e) { Console.Error.WriteLine(e); }
         }
 
         internal static void Wake(Component c)

@@ -308,6 +308,7 @@ namespace UnityEngine
             return c;
         }
 
+        static int _linkDepth;
         internal static Component Fill(GameObject go, Type type, HashSet<Type> path = null)
         {
             var wasAsset = go._asset;
@@ -322,7 +323,16 @@ namespace UnityEngine
                 if (v == null && (ft == typeof(string))) f.SetValue(c, "");
                 else if (v == null && Cloning.IsList(ft)) f.SetValue(c, ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : Activator.CreateInstance(ft));
                 if (v is Object o && o) continue;
-                if (ft == typeof(GameObject)) f.SetValue(c, AddChild(go.transform, f.Name).gameObject);
+                if (f.Name.Contains("Prefab") && (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft)))
+                {
+                    // A field named as a prefab links another asset: an inactive template, not a child.
+                    if (_linkDepth > 2) continue;
+                    _linkDepth++;
+                    var link = Create(ft == typeof(GameObject) ? typeof(Transform) : ft, f.Name, true);
+                    _linkDepth--;
+                    f.SetValue(c, ft == typeof(GameObject) ? link.gameObject : link);
+                }
+                else if (ft == typeof(GameObject)) f.SetValue(c, AddChild(go.transform, f.Name).gameObject);
                 else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, AddChild(go.transform, f.Name));
                 else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !path.Contains(ft))
                     f.SetValue(c, Fill(AddChild(go.transform, f.Name).gameObject, ft, path));
@@ -345,7 +355,7 @@ namespace UnityEngine
             var list = new List<FieldInfo>();
             for (var t = type; t != null && t != typeof(object) && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly) list.Add(f);
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && (f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly) list.Add(f);
             return _fields[type] = list.ToArray();
         }
 
