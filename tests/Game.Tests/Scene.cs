@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using BELTELIO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Opens the game's scene as the host does, each start with the game's static state new, as in a new process.</summary>
+static class Scene
+{
+    public static void Open(bool keepSave = false)
+    {
+        if (!keepSave)
+            Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+        typeof(GameManager).TypeInitializer.Invoke(null, null);
+        Program.OpenScene();
+    }
+
+    /// <summary>Typed host commands; each must find what it acts on.</summary>
+    public static void Do(params string[] commands)
+    {
+        foreach (var c in commands) Assert.Null(Program.Run(c));
+    }
+
+    public static T Get<T>() where T : MonoBehaviour => BELTELIO_MonoSingleton<T>.Instance;
+
+    /// <summary>Starts a game from the main menu and waits for the map to show.</summary>
+    public static PlayerController StartGame()
+    {
+        Do("click _Btn_开始游戏", "wait 1.5");
+        Assert.Equal(Enum_UIState.游戏主界面, Get<UIManager>()._FSM.currStateName);
+        return UnityEngine.Object.FindObjectOfType<PlayerController>();
+    }
+}
