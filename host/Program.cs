@@ -51,7 +51,7 @@ public static class Program
         switch (a[0])
         {
             case "help":
-                return "key|hold|release <key or pad.<button>>, stick <x> <y>, joystick <x> <y>, click <object>, down|up <object>, " +
+                return "key|hold|release <key or pad.<button>>, stick <x> <y>, joystick <x> <y>, click <object>, down|up <object>, drag <object> <dx> <dy>, " +
                        "slider <object> <value>, wait <seconds>, spawn <prefab path> <x> <y>, show, quit";
             case "key":
                 if (!Press(a[1], true)) return $"no key '{a[1]}'";
@@ -78,6 +78,11 @@ public static class Program
                 bool reached = a[0] == "click" ? EventSystem.Click(go) : a[0] == "down" ? EventSystem.PointerDown(go) : EventSystem.PointerUp(go);
                 EngineLoop.Frame();
                 return reached ? null : $"'{rest}' does not take clicks now";
+            case "drag":
+                var dragged = FindObject(a[1]);
+                if (dragged == null || !EventSystem.PointerDown(dragged)) return $"'{a[1]}' does not take a press now";
+                EngineLoop.Frame(); EventSystem.PointerUp(dragged, new Vector2(F(2), F(3))); EngineLoop.Frame();
+                return null;
             case "slider":
                 var slider = Find<Slider>(string.Join(" ", a.Skip(1).Take(a.Length - 2)));
                 if (slider == null) return "no such slider";
@@ -90,7 +95,10 @@ public static class Program
                 var type = typeof(GameManager).Assembly.GetType(a[1].Split('/').Last());
                 if (type == null) return $"no prefab '{a[1]}'";
                 var prefab = (Component)typeof(Resources).GetMethod("Load").MakeGenericMethod(type).Invoke(null, new object[] { a[1] });
-                UnityEngine.Object.Instantiate(prefab, new Vector3(F(2), F(3)), Quaternion.identity);
+                // Placed on the map shown, which shows what it holds (C_地图.OnEnable) as it would have at its own showing.
+                var map = BELTELIO_MonoSingleton<MapManager>.Instance.F_得到当前地图();
+                var placed = UnityEngine.Object.Instantiate(prefab, new Vector3(F(2), F(3)), Quaternion.identity, map != null ? map.transform : null);
+                if (placed is IEnemy shown && placed.gameObject.activeInHierarchy) shown.F_显示();
                 EngineLoop.Frame();
                 return null;
             case "show":
@@ -145,20 +153,29 @@ public static class Program
             var d = pc._Data;
             s.AppendLine($"Player at {pc.transform.position}, state {pc._FSM.currStateName}, HP {d._Curr生命:0.#}/{d._Max生命:0.#}, " +
                          $"mana {d._Curr法力:0.#}, stamina {d._Curr气力:0.#}, beans {d._Curr豆子}, wine {d._Curr酒}, level {d._Curr等级}");
+            s.AppendLine($"Camera at {Camera.main.transform.position}");
+            var hud = UnityEngine.Object.FindObjectOfType<UI_InGame_Main>();
+            if (hud != null && Visible(hud.transform))
+                s.AppendLine($"HUD: {(hud._CG_广智.alpha > 0 ? "transformed bars" : "player bars")}; spells: " + string.Join(", ",
+                    new[] { hud._GO_定身术, hud._GO_聚形散气, hud._GO_身外身法, hud._GO_化形 }.Where(g => Visible(g.transform))
+                        .Select(g => $"{g.name.Substring(4)} {(g.transform.Find("CD").GetComponent<Image>().fillAmount > 0 ? "cooling" : "ready")}")
+                        .Append(Visible(hud._GO_精魄.transform) ? $"精魄 {(hud._Img_精魄.fillAmount < 1 ? "cooling" : "ready")}" : null).Where(x => x != null)));
         }
         foreach (var e in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m is IEnemy))
         {
             var d = Get(e, "_Data");
             s.AppendLine($"Enemy {e.GetType().Name} at {e.transform.position}, state {Get(Get(e, "_FSM"), "currStateName")}, HP {Get(d, "_Curr生命"):0.#}/{Get(d, "_MaxHP"):0.#}");
         }
+        foreach (var g in UnityEngine.Object.FindObjectsOfType<C_旧观音禅院_门>())
+            s.AppendLine($"Gate at {g.transform.position}: {(g._GO_门打开.activeSelf ? "open" : "closed")}");
         return s.ToString().TrimEnd();
     }
 
-    /// <summary>Shown when active and no CanvasGroup on the way up is transparent.</summary>
+    /// <summary>Shown when active and nothing on the way up is scaled to nothing or has a transparent CanvasGroup.</summary>
     static bool Visible(Transform t)
     {
         if (!t.gameObject.activeInHierarchy) return false;
-        for (; t != null; t = t.parent) if (t.GetComponent<CanvasGroup>() is CanvasGroup cg && cg.alpha <= 0) return false;
+        for (; t != null; t = t.parent) if (t.localScale.x == 0 || t.GetComponent<CanvasGroup>() is CanvasGroup cg && cg.alpha <= 0) return false;
         return true;
     }
 }

@@ -8,6 +8,10 @@ public class C_地图 : MonoBehaviour
     public int _MapID;
     public C_上香点 _上香点;
 
+    /// <summary> 地图显示时显示其上的敌人与可破坏物(满血回到原位，已死的仍隐藏)，隐藏时一并隐藏 </summary>
+    void OnEnable() { foreach (var e in GetComponentsInChildren<IEnemy>(true)) e.F_显示(); }
+    void OnDisable() { foreach (var e in GetComponentsInChildren<IEnemy>(true)) e.F_隐藏(); }
+
     /// <summary> 没有上香点时就是地图自身的位置 </summary>
     public Vector2 F_上香点位置() => _上香点 != null ? (Vector2)_上香点.transform.position : (Vector2)transform.position;
 

@@ -46,6 +46,7 @@ public class UIManager : BELTELIO_MonoSingleton<UIManager>
     public void 开始游戏()
     {
         if (!F_当前是(Enum_UIState.默认主页)) return;
+        _Data._Is重生 = true; // 玩家在上香点重置：技能冷却、化形界面
         _Data.F_Set_Next_MapInfo(true, -1, -1);
         ChangeState(Enum_UIState.切换地图, false);
     }

@@ -7,9 +7,9 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic }
+    public enum Ease { Linear, OutQuad, InCubic, OutCubic }
 
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum LoopType { Restart, Yoyo }
 
     public abstract class Tween
     {
@@ -23,18 +23,15 @@ namespace DG.Tweening
 
         internal float FullDuration => _loops < 0 ? float.PositiveInfinity : _duration * _loops;
 
-        /// <summary>Stops the tween; with complete it first jumps to the end and runs OnComplete. A tween inside a sequence is killed with its sequence.</summary>
-        public void Kill(bool complete = false)
+        /// <summary>Stops the tween where it is. A tween inside a sequence is killed with its sequence.</summary>
+        public void Kill()
         {
             if (_killed || _sequenced) return;
             _killed = true;
             DOTween._tweens.Remove(this);
-            if (complete && !_completed) { Goto(_loops < 0 ? _duration : FullDuration); Complete(); }
         }
 
         internal void Complete() { _completed = true; if (_onComplete != null) UnityEngine.EngineLoop.Guard(() => _onComplete()); }
-
-        internal virtual bool Has(object target) => ReferenceEquals(_target, target);
 
         /// <summary>Sets the state at time t counted over all loops (0..FullDuration).</summary>
         internal void Goto(float t)
@@ -61,11 +58,8 @@ namespace DG.Tweening
             switch (e)
             {
                 case Ease.Linear: return f;
-                case Ease.InQuad: return f * f;
-                case Ease.InOutQuad: return f < 0.5f ? 2 * f * f : 1 - (2 - 2 * f) * (2 - 2 * f) / 2;
                 case Ease.InCubic: return f * f * f;
                 case Ease.OutCubic: return 1 - (1 - f) * (1 - f) * (1 - f);
-                case Ease.InOutCubic: return f < 0.5f ? 4 * f * f * f : 1 - (2 - 2 * f) * (2 - 2 * f) * (2 - 2 * f) / 2;
                 default: return 1 - (1 - f) * (1 - f); // OutQuad, the library's default
             }
         }
@@ -109,8 +103,6 @@ namespace DG.Tweening
 
         public Sequence AppendInterval(float interval) { _duration += interval; return this; }
 
-        internal override bool Has(object target) => base.Has(target) || _items.Exists(i => i.t.Has(target));
-
         internal override void Apply(float k)
         {
             float time = k * _duration;
@@ -132,12 +124,12 @@ namespace DG.Tweening
 
         internal static bool Dead(object target) => target is UnityEngine.Object o && o == null;
 
-        /// <summary>Kills the running tweens on target, and the sequences holding a tween on it.</summary>
-        internal static int Kill(object target, bool complete)
+        /// <summary>Kills the running tweens whose own target is target (not the sequences holding one).</summary>
+        internal static int Kill(object target)
         {
             int n = 0;
             foreach (var t in _tweens.ToArray())
-                if (!t._killed && t.Has(target)) { t.Kill(complete); n++; }
+                if (!t._killed && ReferenceEquals(t._target, target)) { t.Kill(); n++; }
             return n;
         }
 

@@ -19,12 +19,8 @@ namespace DG.Tweening
         public static Tweener DOScaleX(this Transform t, float endValue, float duration) =>
             To(t, duration, () => { float s = t.localScale.x; return k => { var v = t.localScale; v.x = L(s, endValue, k); t.localScale = v; }; });
 
-        public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration, bool snapping = false) =>
-            To(t, duration, () =>
-            {
-                float s = t.localPosition.y;
-                return k => { var v = t.localPosition; v.y = L(s, endValue, k); if (snapping) v.y = (float)Math.Round(v.y); t.localPosition = v; };
-            });
+        public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration) =>
+            To(t, duration, () => { float s = t.localPosition.y; return k => { var v = t.localPosition; v.y = L(s, endValue, k); t.localPosition = v; }; });
 
         /// <summary>Shakes localPosition: about vibrato moves a second, each turning by 180° ± randomness,
         /// shrinking to nothing when fadeOut; ends exactly at the start position.</summary>
@@ -73,7 +69,7 @@ namespace DG.Tweening
         public static Tweener DOFade(this AudioSource a, float endValue, float duration) =>
             To(a, duration, () => { float s = a.volume; return k => a.volume = L(s, endValue, k); });
 
-        /// <summary>Kills the tweens on this component (and sequences holding one); returns how many.</summary>
-        public static int DOKill(this Component c, bool complete = false) => DOTween.Kill(c, complete);
+        /// <summary>Kills the tweens whose target is this component (a sequence holding one runs on); returns how many.</summary>
+        public static int DOKill(this Component c) => DOTween.Kill(c);
     }
 }

@@ -6,8 +6,6 @@ using UnityEngine.EventSystems;
 public class FloatingJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     Vector2 _input;
-    public float Horizontal => _input.x;
-    public float Vertical => _input.y;
     public Vector2 Direction => _input;
 
     /// <summary>Drag direction, each axis -1..1; its length is capped at 1.</summary>

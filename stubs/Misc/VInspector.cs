@@ -7,7 +7,6 @@ namespace VInspector
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true)]
     public class TabAttribute : Attribute
     {
-        public TabAttribute(string name) { this.name = name; }
-        public string name { get; }
+        public TabAttribute(string name) { }
     }
 }

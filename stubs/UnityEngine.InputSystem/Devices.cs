@@ -1,6 +1,6 @@
 // Stands in for the engine's input package (UnityEngine.InputSystem): the devices Keyboard, Gamepad
-// and Mouse, all present from the start. Press/Release/SetLeftStick are the driver the host and tests
-// use in place of hardware: changes are queued and applied by InputSystem at the next frame.
+// and Mouse, all present from the start. Press/Release/SetLeftStick are the driver the host uses in
+// place of hardware: changes are queued and applied by InputSystem at the next frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine.InputSystem.Controls;
@@ -14,12 +14,8 @@ namespace UnityEngine.InputSystem
         public IReadOnlyList<InputControl> allControls => _all;
         internal override Vector2 F_Value => Vector2.zero;
 
-        protected InputDevice(string deviceName) { name = deviceName; device = this; }
-
         protected T F_Add<T>(string controlName, T c) where T : InputControl
         {
-            c.name = controlName;
-            c.device = this;
             _byName[controlName] = c;
             _all.Add(c);
             return c;
@@ -43,13 +39,13 @@ namespace UnityEngine.InputSystem
         public static Keyboard current { get; } = new Keyboard();
         readonly KeyControl[] _keys = new KeyControl[Enum.GetValues(typeof(Key)).Length];
         public KeyControl this[Key key] => _keys[(int)key];
-        public AnyKeyControl anyKey { get; }
+        public ButtonControl anyKey { get; }
 
-        Keyboard() : base("Keyboard")
+        Keyboard()
         {
             foreach (Key k in Enum.GetValues(typeof(Key)))
                 if (k != Key.None) _keys[(int)k] = F_Add(F_ControlName(k), new KeyControl { keyCode = k });
-            anyKey = F_Add("anyKey", new AnyKeyControl());
+            anyKey = F_Add("anyKey", new ButtonControl());
         }
 
         /// <summary>The control name used in binding paths: "j", "1", "space", "leftShift", "upArrow".</summary>
@@ -95,10 +91,10 @@ namespace UnityEngine.InputSystem
 
     public enum GamepadButton
     {
-        DpadUp = 0, DpadDown = 1, DpadLeft = 2, DpadRight = 3, North = 4, East = 5, South = 6, West = 7,
-        LeftStick = 8, RightStick = 9, LeftShoulder = 10, RightShoulder = 11, Start = 12, Select = 13,
-        LeftTrigger = 32, RightTrigger = 33,
-        X = West, Y = North, A = South, B = East, Cross = South, Square = West, Triangle = North, Circle = East,
+        DpadUp, DpadDown, DpadLeft, DpadRight, North, East, South, West,
+        LeftShoulder, RightShoulder, Start, Select, LeftTrigger, RightTrigger,
+        // The face buttons by their letters: the host's typed names "pad.A", "pad.X" parse to these.
+        A = South, B = East, X = West, Y = North,
     }
 
     public class Gamepad : InputDevice
@@ -106,24 +102,9 @@ namespace UnityEngine.InputSystem
         public static Gamepad current { get; } = new Gamepad();
         readonly Dictionary<GamepadButton, ButtonControl> _buttons = new Dictionary<GamepadButton, ButtonControl>();
 
-        public ButtonControl buttonSouth => this[GamepadButton.South];
-        public ButtonControl buttonNorth => this[GamepadButton.North];
-        public ButtonControl buttonEast => this[GamepadButton.East];
-        public ButtonControl buttonWest => this[GamepadButton.West];
-        public ButtonControl leftShoulder => this[GamepadButton.LeftShoulder];
-        public ButtonControl rightShoulder => this[GamepadButton.RightShoulder];
-        public ButtonControl leftTrigger => this[GamepadButton.LeftTrigger];
-        public ButtonControl rightTrigger => this[GamepadButton.RightTrigger];
-        public ButtonControl startButton => this[GamepadButton.Start];
-        public ButtonControl selectButton => this[GamepadButton.Select];
-        public ButtonControl leftStickButton => this[GamepadButton.LeftStick];
-        public ButtonControl rightStickButton => this[GamepadButton.RightStick];
-        public DpadControl dpad { get; }
         public StickControl leftStick { get; }
-        public StickControl rightStick { get; }
-        public ButtonControl this[GamepadButton button] => _buttons[button];
 
-        Gamepad() : base("Gamepad")
+        Gamepad()
         {
             void B(GamepadButton b, string n) => _buttons[b] = F_Add(n, new ButtonControl());
             B(GamepadButton.South, "buttonSouth"); B(GamepadButton.North, "buttonNorth");
@@ -131,37 +112,23 @@ namespace UnityEngine.InputSystem
             B(GamepadButton.LeftShoulder, "leftShoulder"); B(GamepadButton.RightShoulder, "rightShoulder");
             B(GamepadButton.LeftTrigger, "leftTrigger"); B(GamepadButton.RightTrigger, "rightTrigger");
             B(GamepadButton.Start, "start"); B(GamepadButton.Select, "select");
-            B(GamepadButton.LeftStick, "leftStickPress"); B(GamepadButton.RightStick, "rightStickPress");
             B(GamepadButton.DpadUp, "dpad/up"); B(GamepadButton.DpadDown, "dpad/down");
             B(GamepadButton.DpadLeft, "dpad/left"); B(GamepadButton.DpadRight, "dpad/right");
-            dpad = F_Add("dpad", new DpadControl { up = _buttons[GamepadButton.DpadUp], down = _buttons[GamepadButton.DpadDown],
-                left = _buttons[GamepadButton.DpadLeft], right = _buttons[GamepadButton.DpadRight] });
             leftStick = F_Add("leftStick", new StickControl());
-            rightStick = F_Add("rightStick", new StickControl());
         }
 
-        public void Press(GamepadButton button) => InputSystem.F_Queue(() => this[button].F_Set(1));
-        public void Release(GamepadButton button) => InputSystem.F_Queue(() => this[button].F_Set(0));
+        public void Press(GamepadButton button) => InputSystem.F_Queue(() => _buttons[button].F_Set(1));
+        public void Release(GamepadButton button) => InputSystem.F_Queue(() => _buttons[button].F_Set(0));
         /// <summary>Stick position, each axis -1..1; its length is capped at 1.</summary>
-        public void SetLeftStick(Vector2 value) => InputSystem.F_Queue(() => leftStick.F_Set(F_Cap(value)));
-        public void SetRightStick(Vector2 value) => InputSystem.F_Queue(() => rightStick.F_Set(F_Cap(value)));
-        static Vector2 F_Cap(Vector2 v) => v.magnitude > 1 ? v.normalized : v;
+        public void SetLeftStick(Vector2 value) => InputSystem.F_Queue(() => leftStick.F_Set(value.magnitude > 1 ? value.normalized : value));
     }
 
     public class Mouse : InputDevice
     {
         public static Mouse current { get; } = new Mouse();
+        /// <summary>No driver presses it: the host has no free mouse, its clicks go through EventSystem.Click.</summary>
         public ButtonControl leftButton { get; }
-        public ButtonControl rightButton { get; }
 
-        Mouse() : base("Mouse")
-        {
-            leftButton = F_Add("leftButton", new ButtonControl());
-            rightButton = F_Add("rightButton", new ButtonControl());
-        }
-
-        /// <summary>Left button down / up where no UI object is (UI clicks go through EventSystem.Click).</summary>
-        public void Press() => InputSystem.F_Queue(() => leftButton.F_Set(1));
-        public void Release() => InputSystem.F_Queue(() => leftButton.F_Set(0));
+        Mouse() { leftButton = F_Add("leftButton", new ButtonControl()); }
     }
 }

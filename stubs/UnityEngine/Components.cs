@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): rendering, sound and animation components. They keep their values and
-// record what they were told to play; nothing is drawn or heard. Animation clips come from Resources/AnimationClips.json.
+// record what they were told to play; nothing is drawn or heard. Animation clips come from Resources/AnimationClips.json;
+// a clip's only curves here switch named child objects on for a span of it (the melee hit boxes).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -77,6 +78,10 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length;
+        /// <summary>Child objects (paths under the animator) that the clip's curves switch on from _from to _to
+        /// seconds into it (_to 0: to its end).</summary>
+        internal List<string> _active = new List<string>();
+        internal float _from, _to;
     }
 
     public class RuntimeAnimatorController : Object
@@ -89,13 +94,13 @@ namespace UnityEngine
             var file = Resources.FilePath("AnimationClips");
             if (!File.Exists(file)) return new AnimationClip[0];
             var list = JsonUtility.FromJson<ClipList>(File.ReadAllText(file));
-            return list.clips.Select(c => new AnimationClip { name = c.name, length = c.length }).ToArray();
+            return list.clips.Select(c => new AnimationClip { name = c.name, length = c.length, _active = c.active, _from = c.from, _to = c.to }).ToArray();
         }
         [System.Serializable] class ClipList { public List<ClipEntry> clips = new List<ClipEntry>(); }
-        [System.Serializable] class ClipEntry { public string name; public float length; }
+        [System.Serializable] class ClipEntry { public string name; public float length; public List<string> active = new List<string>(); public float from, to; }
     }
 
-    /// <summary>Records the state played and the triggers and floats set.</summary>
+    /// <summary>Records the state played and the triggers and floats set; the played clip switches its child objects on.</summary>
     public class Animator : Behaviour
     {
         public float speed = 1;
@@ -103,10 +108,44 @@ namespace UnityEngine
         public string currentState { get; private set; }
         public readonly List<string> triggers = new List<string>();
         public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        public void Play(string stateName) => currentState = stateName;
-        public void Play(string stateName, int layer) => currentState = stateName;
-        public void Play(string stateName, int layer, float normalizedTime) => currentState = stateName;
-        public void SetTrigger(string name) => triggers.Add(name);
+        /// <summary>Playing the state already playing goes on with it; a new one switches the clip.</summary>
+        public void Play(string stateName) { if (stateName != currentState) F_Switch(stateName); }
+        public void Play(string stateName, int layer) => Play(stateName);
+        public void Play(string stateName, int layer, float normalizedTime) => F_Switch(stateName);
+        /// <summary>A trigger leads to the state of its name, where the controller has such a clip.</summary>
+        public void SetTrigger(string name) { triggers.Add(name); if (F_Clip(name) != null) F_Switch(name); }
+        AnimationClip F_Clip(string name) => runtimeAnimatorController.animationClips.FirstOrDefault(c => c.name == name);
+        float _time;
+        readonly List<string> _on = new List<string>();
+        /// <summary>The objects the old clip switched on go back off (their default); the new clip starts.</summary>
+        void F_Switch(string stateName)
+        {
+            foreach (var path in _on) F_Child(path)?.SetActive(false);
+            _on.Clear();
+            currentState = stateName;
+            _time = 0;
+            F_Tick(0);
+        }
+        /// <summary>The animation step of a frame: the clip's switches that start or end now.</summary>
+        internal void F_Tick(float dt)
+        {
+            var clip = F_Clip(currentState);
+            if (clip == null || clip._active.Count == 0) return;
+            _time += dt * speed;
+            bool on = _time >= clip._from && (clip._to <= 0 || _time < clip._to);
+            foreach (var path in clip._active)
+                if (on != _on.Contains(path))
+                {
+                    F_Child(path)?.SetActive(on);
+                    if (on) _on.Add(path); else _on.Remove(path);
+                }
+        }
+        GameObject F_Child(string path)
+        {
+            var t = transform;
+            foreach (var part in path.Split('/')) if ((t = t._children.FirstOrDefault(c => c.name == part && !c._destroyed)) == null) return null;
+            return t.gameObject;
+        }
         public void SetFloat(string name, float value) => floats[name] = value;
     }
 }

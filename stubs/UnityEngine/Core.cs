@@ -121,6 +121,8 @@ namespace UnityEngine
             if (t.IsEnum) return Enum.ToObject(t, v.GetValue<int>());
             if (t == typeof(bool)) return v.GetValue<bool>();
             if (t.IsPrimitive) return Convert.ChangeType(v.GetValue<double>(), t);
+            // A component named in an asset's values: a placeholder object of that name holding it.
+            if (typeof(Component).IsAssignableFrom(t)) return Placeholders.Create(t, v.GetValue<string>(), true);
             if (typeof(Object).IsAssignableFrom(t))
             {
                 var a = (Object)Activator.CreateInstance(t, true);

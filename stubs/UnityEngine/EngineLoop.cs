@@ -54,7 +54,7 @@ namespace UnityEngine
             for (int i = 0, n = Math.Max(1, (int)Math.Ceiling(seconds / Step - 1e-3)); i < n; i++) Frame();
         }
 
-        /// <summary>One frame: input, Start, FixedUpdate + physics, Update, coroutines, tweens, LateUpdate, destroys.</summary>
+        /// <summary>One frame: input, Start, FixedUpdate + physics, Update, coroutines, animators, tweens, LateUpdate, destroys.</summary>
         public static void Frame()
         {
             InputSystem.InputSystem.F_Tick();
@@ -78,6 +78,8 @@ namespace UnityEngine
             foreach (var m in Live()) if (m._started && Alive(m)) Send(m, "Update");
             foreach (var c in _coroutines.ToList()) StepCoroutine(c);
             _coroutines.RemoveAll(c => c._done || c._stopped);
+            foreach (var a in _all.Where(g => !g._destroyed && g.activeInHierarchy).SelectMany(g => g._components.OfType<Animator>()).Where(a => a.enabled).ToList())
+                a.F_Tick(Time.deltaTime);
             DG.Tweening.DOTween.F_Step(Time.deltaTime, Time.unscaledDeltaTime);
             foreach (var m in Live()) if (m._started && Alive(m)) Send(m, "LateUpdate");
             foreach (var d in _destroys.Where(d => d.at <= Time.time + 1e-4f).ToList()) { _destroys.Remove(d); DestroyNow(d.obj); }
@@ -147,7 +149,7 @@ namespace UnityEngine
 
         internal static void ScheduleDestroy(Object obj, float t) => _destroys.Add((obj, Time.time + t));
 
-        static void DestroyNow(Object obj)
+        internal static void DestroyNow(Object obj)
         {
             if (!obj) return;
             if (obj is GameObject go)

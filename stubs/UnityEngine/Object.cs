@@ -26,7 +26,8 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null, false);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => Copy(original, parent, null, default);
+        static T Copy<T>(T original, Transform parent, Vector3? position, Quaternion rotation) where T : Object
         {
             var go = original is Component c ? c.gameObject : original as GameObject;
             if (go == null) throw new ArgumentException("Instantiate: not a GameObject or Component");
@@ -35,18 +36,13 @@ namespace UnityEngine
             copy.name = go.name + "(Clone)";
             if (parent != null) copy.transform.SetParent(parent, false);
             copy.transform.localPosition = go.transform.localPosition;
+            // Placed before its Awake, which sees the given position.
+            if (position is Vector3 p) { copy.transform.position = p; copy.transform.rotation = rotation; }
             EngineLoop.Activate(copy);
             return (T)map[original];
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Instantiate(original, position, rotation, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            var r = Instantiate(original, parent);
-            var t = (r as Component)?.transform ?? (r as GameObject).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return r;
-        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => Copy(original, parent, position, rotation);
         public static void Destroy(Object obj) => Destroy(obj, 0);
         public static void Destroy(Object obj, float t) { if (obj) EngineLoop.ScheduleDestroy(obj, t); }
         public static void DontDestroyOnLoad(Object target) { }

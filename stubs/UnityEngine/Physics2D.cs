@@ -68,7 +68,7 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly string[] _names = { "Default", "TransparentFX", "Ignore Raycast", "Enemy", "Water", "UI", "Player" };
+        static readonly string[] _names = { "Default", "TransparentFX", "Ignore Raycast", "Player", "Water", "UI", "Enemy" };
         public int value;
         public static implicit operator int(LayerMask m) => m.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
@@ -140,7 +140,8 @@ namespace UnityEngine
                 {
                     Collider2D a = cols[i], b = cols[j];
                     if (a.gameObject == b.gameObject || _ignored.Contains((a.gameObject.layer, b.gameObject.layer))) continue;
-                    if (a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
+                    // Colliders on one body (its children included) never touch each other.
+                    if (a.attachedRigidbody == b.attachedRigidbody) continue;
                     if (Overlap(a.Center, a.HalfSize, b.Center, b.HalfSize)) now.Add((a, b));
                 }
             foreach (var (a, b) in now) Notify(a, b, _touching.Contains((a, b)) ? "Stay" : "Enter");
@@ -156,7 +157,10 @@ namespace UnityEngine
                 if (self._destroyed || other._destroyed) continue;
                 object arg = trigger ? other : new Collision2D { collider = other, otherCollider = self };
                 var msg = (trigger ? "OnTrigger" : "OnCollision") + phase + "2D";
-                foreach (var m in self.gameObject._components.OfType<MonoBehaviour>().ToList())
+                // The collider's object hears it, and so does the object of the body it belongs to.
+                var body = self.attachedRigidbody?.gameObject;
+                var targets = body != null && body != self.gameObject ? self.gameObject._components.Concat(body._components) : self.gameObject._components;
+                foreach (var m in targets.OfType<MonoBehaviour>().ToList())
                     if (m.enabled && !m._destroyed && (phase == "Exit" || m.gameObject.activeInHierarchy)) EngineLoop.Send(m, msg, arg);
             }
         }

@@ -1,11 +1,12 @@
 // Stand-in for the Unity engine (UnityEngine): what a missing prefab asset would have held, read from a small view
-// file Resources/<path>.json: layer, tag, colliders, a rigidbody, more components, fields that point at a component
-// on the object itself ("own") or at another prefab ("links") rather than at a child, field values of the main
-// component ("fields"), and the same for named children. Only what a job needs.
+// file Resources/<path>.json: layer, tag, whether it starts active, colliders, a rigidbody and its drag and mass, more components, fields
+// that point at a component on the object itself ("own") or at another prefab ("links") rather than at a child, field values of the
+// scripts on the object ("fields"), a local position, a button's wired call ("onClick"), and the same for named children. Only what a job needs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.Json.Nodes;
 
 namespace UnityEngine
 {
@@ -16,15 +17,17 @@ namespace UnityEngine
             public int layer = -1;
             public string tag;
             public bool rigidbody;
+            public float drag;
+            public float mass = 1;
+            public bool active = true;
             public List<ColliderView> colliders = new List<ColliderView>();
             public List<string> components = new List<string>();
             public List<string> own = new List<string>();
             public List<Link> links = new List<Link>();
-            public List<Child> children = new List<Child>();
+            public Vector2 position;
         }
         [Serializable] class ColliderView { public bool circle; public Vector2 size = Vector2.one; public Vector2 offset; public float radius = 0.5f; public bool isTrigger; }
         [Serializable] class Link { public string field; public string path; }
-        [Serializable] class Child { public string name; public View view; }
 
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
@@ -32,18 +35,18 @@ namespace UnityEngine
         {
             var go = new GameObject(name, true) { _placeholder = true, _asset = true };
             var c = go.AddComponent(type);
-            Apply(go, JsonUtility.FromJson<View>(json));
-            // "fields" holds plain values for the main component's serialized fields.
-            if (System.Text.Json.Nodes.JsonNode.Parse(json)["fields"] is System.Text.Json.Nodes.JsonObject f)
-                JsonUtility.FromJsonOverwrite(f.ToJsonString(), c);
+            Apply(go, JsonNode.Parse(json));
             return c;
         }
 
-        static void Apply(GameObject go, View v)
+        static void Apply(GameObject go, JsonNode node)
         {
+            var v = JsonUtility.FromJson<View>(node.ToJsonString());
             if (v.layer >= 0) go.layer = v.layer;
             if (!string.IsNullOrEmpty(v.tag)) go.tag = v.tag;
-            if (v.rigidbody && go.GetComponent<Rigidbody2D>() == null) go.AddComponent<Rigidbody2D>();
+            if (!v.active) go.SetActive(false);
+            if (v.rigidbody) go.GetComponent<Rigidbody2D>().drag = v.drag; // a placeholder adds the body it is asked for
+            if (v.rigidbody) go.GetComponent<Rigidbody2D>().mass = v.mass;
             foreach (var cv in v.colliders)
             {
                 Collider2D col = cv.circle ? go.AddComponent<CircleCollider2D>() : go.AddComponent<BoxCollider2D>();
@@ -71,11 +74,27 @@ namespace UnityEngine
                     }
             }
             foreach (var c in scripts) Placeholders.Fill(go, c.GetType());
-            foreach (var ch in v.children)
+            // "fields" holds plain values for the serialized fields of the scripts on the object.
+            if (node["fields"] is JsonObject values)
             {
-                var t = go.transform.Find(ch.name);
-                Apply(t.gameObject, ch.view);
+                foreach (var c in go._components.OfType<MonoBehaviour>()) JsonUtility.FromJsonOverwrite(values.ToJsonString(), c);
+                // A reference the asset leaves empty (null) holds no blank child either.
+                foreach (var (field, value) in values)
+                    if (value == null && go.transform._children.FirstOrDefault(t => t.name == field) is Transform blank) EngineLoop.DestroyNow(blank.gameObject);
             }
+            if (v.position != Vector2.zero) go.transform.localPosition = v.position;
+            // "parent": the object hangs under that sibling (a path below the same parent) rather than directly there.
+            if (node["parent"] is JsonNode p) go.transform.SetParent(go.transform.parent.Find((string)p), false);
+            // "onClick": the object's button shows or hides the object at that path below the prefab's root (a persistent call).
+            if (node["onClick"] is JsonObject call)
+            {
+                var root = go.transform;
+                while (root.parent != null) root = root.parent;
+                var button = go.GetComponent<UI.Button>() ?? go.AddComponent<UI.Button>();
+                (button.m_SetActiveTarget, button.m_SetActiveValue) = (root.Find((string)call["setActive"]).gameObject, (bool)call["value"]);
+            }
+            if (node["children"] is JsonArray children)
+                foreach (var ch in children) Apply(go.transform.Find((string)ch["name"]).gameObject, ch["view"]);
         }
     }
 }

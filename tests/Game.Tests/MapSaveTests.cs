@@ -1,0 +1,117 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Start/restart, pause to menu, incense and chapter tips, teleport (maps 101 and 201 are the views in Resources/Map).</summary>
+public class MapSaveTests
+{
+    static UIStateData UI => Scene.Get<UIManager>()._Data;
+    static C_地图 Map => Scene.Get<MapManager>().F_得到当前地图();
+    static string Music => Scene.Get<AudioManager>()._AudioS_BGM.clip.name;
+    static Vector2 PlayerPos => Object.FindObjectOfType<PlayerController>().transform.position;
+
+    /// <summary>The cheat/teleport panel hides itself after Start; shown as the scene's button would show it.</summary>
+    static void ShowTeleportPanel() => UI._UI_InGame.transform.Find("UI_InGame_歪瓜").gameObject.SetActive(true);
+
+    [Fact]
+    public void Start_fades_to_the_map_of_the_last_incense_and_restart_begins_a_fresh_save()
+    {
+        Scene.Open();
+        var save = Scene.Get<MyDataManager>()._Data_SL;
+        save._上香点_MapID = 201;
+        save._解锁_定身术 = true;
+        Scene.Get<MyDataManager>().F_保存数据();
+
+        Scene.Open(keepSave: true);
+        Scene.Do("click _Btn_开始游戏", "wait 0.3");
+        Assert.Equal(Enum_UIState.切换地图, UI._Mono._FSM.currStateName);
+        Assert.True(UI._UI_遮罩._CG.alpha > 0);
+        Scene.Do("wait 1.2");
+        Assert.Equal(Enum_UIState.游戏主界面, UI._Mono._FSM.currStateName);
+        Assert.Equal(201, Map._MapID);
+        Assert.Equal(new Vector2(6, 0), PlayerPos);
+        Assert.Equal(1, UI._UI_InGame._InGame_Main._CG.alpha);
+        Assert.Equal(0, UI._UI_MainMenu._CG.alpha);
+        Assert.Equal(0, UI._UI_遮罩._CG.alpha);
+        Assert.Equal("陕北说书", Music);
+
+        Scene.Open(keepSave: true);
+        Scene.Do("click _Btn_重新开始", "wait 1.5");
+        Assert.Equal(101, Map._MapID);
+        Assert.Equal(new Vector2(0, 0), PlayerPos);
+        Assert.False(Scene.Get<MyDataManager>()._Data_SL._解锁_定身术);
+        Scene.Open(keepSave: true);
+        Assert.Equal(101, Scene.Get<MyDataManager>()._Data_SL._上香点_MapID);
+    }
+
+    [Fact]
+    public void Pause_shows_the_play_time_and_back_to_menu_stops_the_clock()
+    {
+        Scene.Open();
+        Scene.StartGame();
+        Scene.Do("wait 61", "key escape", "wait 0.2");
+        Assert.Matches(@"^当前存档游玩时间\n1分0[12]\.\d\d秒$", UI._UI_InGame._InGame_Pause._Text_游戏时长.text);
+        Assert.Equal(1, UI._UI_InGame._InGame_Pause._CG.alpha);
+
+        Scene.Do("click _Btn_改日再战", "wait 0.2");
+        Assert.Equal(Enum_UIState.默认主页, UI._Mono._FSM.currStateName);
+        Assert.Equal(1, UI._UI_MainMenu._CG.alpha);
+        Assert.Equal(0, UI._UI_InGame._CG.alpha);
+        Assert.Equal("云宫迅音_8bit版片段_2", Music);
+        var time = Scene.Get<MyDataManager>()._Data_SL._该存档游玩时间;
+        Scene.Do("wait 12");
+        Assert.Equal(time, Scene.Get<MyDataManager>()._Data_SL._该存档游玩时间);
+    }
+
+    [Fact]
+    public void Incense_saves_the_map_and_respawns_there_and_the_next_start_goes_back_to_it()
+    {
+        Scene.Open();
+        var pc = Scene.StartGame();
+        ShowTeleportPanel();
+        Scene.Do("click _Btn_转送_黄风岭", "wait 1.5");
+        pc._Data._Curr生命 = 10;
+        Scene.Do("click _Btn_存档", "wait 1.5");
+        Assert.Equal(100, pc._Data._Curr生命);
+        Assert.Equal(new Vector2(6, 0), PlayerPos);
+        Assert.Contains("\"_上香点_MapID\":201", File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerItemDataInfo.json")));
+
+        Scene.Open(keepSave: true);
+        Scene.StartGame();
+        Assert.Equal(201, Map._MapID);
+        Assert.Equal(new Vector2(6, 0), PlayerPos);
+    }
+
+    [Fact]
+    public void A_chapter_tip_shows_once_and_stays_seen_at_the_next_start()
+    {
+        Scene.Open();
+        Scene.StartGame();
+        var tip = UI._UI_InGame._UI_InGame_章节提示;
+        Assert.True(tip._CG.alpha > 0.5f);
+        Assert.Equal("第一回", tip._Img_章节图片.sprite.name);
+        Scene.Do("wait 5");
+        Assert.Equal(0, tip._CG.alpha);
+
+        Scene.Open(keepSave: true);
+        Scene.StartGame();
+        Assert.Equal(0, UI._UI_InGame._UI_InGame_章节提示._CG.alpha);
+    }
+
+    [Fact]
+    public void Teleport_button_switches_to_the_chosen_point_hides_the_previous_map_and_plays_its_music_but_not_while_paused()
+    {
+        Scene.Open();
+        Scene.StartGame();
+        var first = Map;
+        Assert.Equal("黑神话_悟空", Music);
+        ShowTeleportPanel();
+        Scene.Do("key escape", "click _Btn_转送_黄风岭", "wait 1.5");
+        Assert.Same(first, Map);
+        Scene.Do("click _Btn_继续游戏", "click _Btn_转送", "click _Btn_转送_黄风岭", "wait 1.5");
+        Assert.Equal(201, Map._MapID);
+        Assert.False(first.gameObject.activeSelf);
+        Assert.Equal(new Vector2(4.5f, 0), PlayerPos);
+        Assert.Equal("陕北说书", Music);
+    }
+}
