@@ -39,6 +39,8 @@ public static class Program
             var answer = Run(line.Trim());
             if (answer != null) Console.WriteLine(answer);
         }
+        // As the player ends, every script hears OnApplicationQuit.
+        foreach (var m in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()) EngineLoop.Send(m, "OnApplicationQuit");
     }
 
     /// <summary>Carries out one command; returns what to print.</summary>
@@ -145,6 +147,8 @@ public static class Program
             var texts = panel.GetComponentsInChildren<Text>().Where(t => t.GetComponentInParent<UIBase>() == panel && !string.IsNullOrEmpty(t.text) && Visible(t.transform));
             s.AppendLine($"  panel {panel.name}: " + string.Join(" | ", texts.Select(t => $"{t.name}: {t.text}")));
         }
+        var toggles = UnityEngine.Object.FindObjectsOfType<Toggle>().Where(t => Visible(t.transform)).Select(t => $"{t.name} {(t.isOn ? "on" : "off")}");
+        if (toggles.Any()) s.AppendLine("  toggles: " + string.Join(", ", toggles));
         var bgm = BELTELIO_MonoSingleton<AudioManager>.Instance._AudioS_BGM;
         s.AppendLine($"Music: {(bgm.isPlaying ? bgm.clip.name : "none")} (volume {bgm.volume:0.##}); effects volume {BELTELIO_MonoSingleton<AudioManager>.Instance._AudioS_SFX.volume:0.##}");
         var pc = UnityEngine.Object.FindObjectOfType<PlayerController>();
@@ -164,7 +168,7 @@ public static class Program
         foreach (var e in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m is IEnemy))
         {
             var d = Get(e, "_Data");
-            s.AppendLine($"Enemy {e.GetType().Name} at {e.transform.position}, state {Get(Get(e, "_FSM"), "currStateName")}, HP {Get(d, "_Curr生命"):0.#}/{Get(d, "_MaxHP"):0.#}");
+            s.AppendLine($"Enemy {e.GetType().Name} at {e.transform.position}, state {Get(Get(e, "_FSM"), "currStateName")}{(Get(e, "_Is被定") is true ? " (immobilized)" : "")}, HP {Get(d, "_Curr生命"):0.#}/{Get(d, "_MaxHP"):0.#}");
         }
         foreach (var g in UnityEngine.Object.FindObjectsOfType<C_旧观音禅院_门>())
             s.AppendLine($"Gate at {g.transform.position}: {(g._GO_门打开.activeSelf ? "open" : "closed")}");

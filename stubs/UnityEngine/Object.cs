@@ -406,10 +406,16 @@ namespace UnityEngine
 
         static void CopyFields(object from, object to, Type type, Dictionary<object, object> map)
         {
-            var fields = typeof(Component).IsAssignableFrom(type) ? SerializedFields(type).Concat(EngineFields(type))
+            var fields = typeof(Component).IsAssignableFrom(type) ? SerializedFields(type).Where(f => Kept(f.FieldType)).Concat(EngineFields(type))
                 : type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             foreach (var f in fields) f.SetValue(to, CopyValue(f.GetValue(from), map));
         }
+
+        /// <summary>A type the engine serializes, so a copy carries it; a field of another type (a plain class such as a state
+        /// machine, a dictionary, a delegate) keeps the new object's own initial value rather than sharing the original's.</summary>
+        static bool Kept(Type t) => t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+            || (IsList(t) ? Kept(t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0])
+                : t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && !typeof(IDictionary).IsAssignableFrom(t));
 
         static object CopyValue(object v, Dictionary<object, object> map)
         {

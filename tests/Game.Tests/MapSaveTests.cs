@@ -10,9 +10,6 @@ public class MapSaveTests
     static string Music => Scene.Get<AudioManager>()._AudioS_BGM.clip.name;
     static Vector2 PlayerPos => Object.FindObjectOfType<PlayerController>().transform.position;
 
-    /// <summary>The cheat/teleport panel hides itself after Start; shown as the scene's button would show it.</summary>
-    static void ShowTeleportPanel() => UI._UI_InGame.transform.Find("UI_InGame_歪瓜").gameObject.SetActive(true);
-
     [Fact]
     public void Start_fades_to_the_map_of_the_last_incense_and_restart_begins_a_fresh_save()
     {
@@ -64,12 +61,21 @@ public class MapSaveTests
     }
 
     [Fact]
+    public void Quitting_writes_the_save()
+    {
+        Scene.Open();
+        System.Console.SetIn(new StringReader("click _Btn_开始游戏\nwait 4\nquit\n"));
+        Program.Main();
+        Scene.Open(keepSave: true);
+        Assert.True(Scene.Get<MyDataManager>()._Data_SL._该存档游玩时间 > 3);
+    }
+
+    [Fact]
     public void Incense_saves_the_map_and_respawns_there_and_the_next_start_goes_back_to_it()
     {
         Scene.Open();
         var pc = Scene.StartGame();
-        ShowTeleportPanel();
-        Scene.Do("click _Btn_转送_黄风岭", "wait 1.5");
+        Scene.Do("click _Btn_歪瓜", "click _Btn_转送_黄风岭", "wait 1.5");
         pc._Data._Curr生命 = 10;
         Scene.Do("click _Btn_存档", "wait 1.5");
         Assert.Equal(100, pc._Data._Curr生命);
@@ -105,8 +111,7 @@ public class MapSaveTests
         Scene.StartGame();
         var first = Map;
         Assert.Equal("黑神话_悟空", Music);
-        ShowTeleportPanel();
-        Scene.Do("key escape", "click _Btn_转送_黄风岭", "wait 1.5");
+        Scene.Do("click _Btn_歪瓜", "key escape", "click _Btn_转送_黄风岭", "wait 1.5");
         Assert.Same(first, Map);
         Scene.Do("click _Btn_继续游戏", "click _Btn_转送", "click _Btn_转送_黄风岭", "wait 1.5");
         Assert.Equal(201, Map._MapID);

@@ -9,11 +9,15 @@ using Xunit;
 /// <summary>Opens the game's scene as the host does, each start with the game's static state new, as in a new process.</summary>
 static class Scene
 {
+    /// <summary>GameManager's static flags as a new process has them (re-running its type initializer does not reset them).</summary>
+    static readonly (System.Reflection.FieldInfo, object)[] _GameManager初值 = Array.ConvertAll(typeof(GameManager).GetFields(
+        System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly), f => (f, f.GetValue(null)));
+
     public static void Open(bool keepSave = false)
     {
         if (!keepSave)
             Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
-        typeof(GameManager).TypeInitializer.Invoke(null, null);
+        foreach (var (f, v) in _GameManager初值) f.SetValue(null, v);
         Program.OpenScene();
     }
 

@@ -103,4 +103,16 @@ public class SpellTests
         Assert.Equal(S.破隐一击, pc._FSM.currStateName);
         Assert.Equal(30, enemy._Data._Curr生命);
     }
+
+    [Fact]
+    public void Copies_of_one_prefab_each_run_their_own_state_machine()
+    {
+        Scene.Open();
+        Scene.StartGame();
+        Scene.Do("spawn Enemy/EnemyAI_狼剑客 4 0", "spawn Enemy/EnemyAI_狼剑客 -14 0", "wait 0.5");
+        var wolves = Object.FindObjectsOfType<EnemyAI_狼剑客>();
+        var chasing = new[] { E.追击, E.攻击 };
+        Assert.Contains(wolves[0].transform.position.x > 0 ? wolves[0]._FSM.currStateName : wolves[1]._FSM.currStateName, chasing);
+        Assert.DoesNotContain(wolves[0].transform.position.x > 0 ? wolves[1]._FSM.currStateName : wolves[0]._FSM.currStateName, chasing);
+    }
 }
