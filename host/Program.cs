@@ -128,7 +128,7 @@ public static class Program
     static T Find<T>(string name) where T : Component =>
         UnityEngine.Object.FindObjectsOfType<T>().Where(c => name == null || c.name == name).OrderBy(c => Visible(c.transform) ? 0 : 1).FirstOrDefault();
 
-    static GameObject FindObject(string name) => Find<Transform>(name)?.gameObject;
+    public static GameObject FindObject(string name) => Find<Transform>(name)?.gameObject;
 
     static object Get(object o, string member)
     {
@@ -149,6 +149,7 @@ public static class Program
         }
         var toggles = UnityEngine.Object.FindObjectsOfType<Toggle>().Where(t => Visible(t.transform)).Select(t => $"{t.name} {(t.isOn ? "on" : "off")}");
         if (toggles.Any()) s.AppendLine("  toggles: " + string.Join(", ", toggles));
+        if (Application.openedURLs.Count > 0) s.AppendLine("  links opened: " + string.Join(", ", Application.openedURLs));
         var bgm = BELTELIO_MonoSingleton<AudioManager>.Instance._AudioS_BGM;
         s.AppendLine($"Music: {(bgm.isPlaying ? bgm.clip.name : "none")} (volume {bgm.volume:0.##}); effects volume {BELTELIO_MonoSingleton<AudioManager>.Instance._AudioS_SFX.volume:0.##}");
         var pc = UnityEngine.Object.FindObjectOfType<PlayerController>();

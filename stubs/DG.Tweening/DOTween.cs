@@ -160,7 +160,7 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t._ease = ease; return t; }
 
         /// <summary>loops -1 repeats forever.</summary>
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween
+        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
         { t._loops = loops == 0 ? 1 : loops; t._loopType = loopType; return t; }
 
         /// <summary>true: advances on unscaled time, so it runs while Time.timeScale is 0.</summary>

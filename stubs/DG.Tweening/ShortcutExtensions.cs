@@ -24,8 +24,8 @@ namespace DG.Tweening
 
         /// <summary>Shakes localPosition: about vibrato moves a second, each turning by 180° ± randomness,
         /// shrinking to nothing when fadeOut; ends exactly at the start position.</summary>
-        public static Tweener DOShakePosition(this Transform t, float duration, float strength = 1, int vibrato = 10,
-            float randomness = 90, bool snapping = false, bool fadeOut = true)
+        public static Tweener DOShakePosition(this Transform t, float duration, float strength, int vibrato,
+            float randomness, bool snapping = false, bool fadeOut = true)
         {
             int n = Math.Max(2, (int)Math.Round(vibrato * duration));
             var pts = new Vector3[n + 1];

@@ -21,7 +21,7 @@ namespace UnityEngine.InputSystem
         public bool enabled { get; private set; }
         public event Action<CallbackContext> started, canceled;
 
-        public InputAction(string name = null, InputActionType type = default)
+        public InputAction(string name, InputActionType type)
         {
             this.name = name;
             this.type = type;

@@ -8,15 +8,8 @@ namespace UnityEngine.UI
 {
     public class Selectable : MonoBehaviour
     {
-        /// <summary>Enabled and active, and no enabled CanvasGroup on it or a parent turns interaction off.</summary>
-        protected bool F_CanPress()
-        {
-            if (!enabled || !gameObject.activeInHierarchy) return false;
-            for (var t = transform; t != null; t = t.parent)
-                foreach (var g in t.GetComponents<CanvasGroup>())
-                    if (g.enabled && !g.interactable) return false;
-            return true;
-        }
+        /// <summary>Enabled and active.</summary>
+        protected bool F_CanPress() => enabled && gameObject.activeInHierarchy;
     }
 
     // The events live beside the component rather than in a field: runtime listeners are not part of

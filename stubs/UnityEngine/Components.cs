@@ -8,25 +8,15 @@ using System.Linq;
 namespace UnityEngine
 {
     public class Sprite : Object { }
-    public class Material : Object { }
 
-    public class Renderer : Component
+    public class SpriteRenderer : Component
     {
-        public bool enabled = true;
-        public int sortingOrder;
-    }
-
-    public class SpriteRenderer : Renderer
-    {
-        public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
     }
 
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1;
-        public bool interactable = true;
         public bool blocksRaycasts = true;
     }
 
@@ -47,9 +37,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        public void Play() { }
     }
 
     public class AudioClip : Object { }
@@ -58,16 +46,13 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        public bool loop, ignoreListenerPause;
+        public bool ignoreListenerPause;
         bool _playing;
-        /// <summary>The clip of the last PlayOneShot, and every one-shot so far.</summary>
+        /// <summary>The clip of the last PlayOneShot.</summary>
         public AudioClip lastOneShot { get; private set; }
-        public readonly List<AudioClip> oneShots = new List<AudioClip>();
         public bool isPlaying => _playing && clip != null && (ignoreListenerPause || !AudioListener.pause);
         public void Play() => _playing = true;
-        public void Stop() => _playing = false;
-        public void PlayOneShot(AudioClip c) { lastOneShot = c; oneShots.Add(c); }
-        public void PlayOneShot(AudioClip c, float volumeScale) => PlayOneShot(c);
+        public void PlayOneShot(AudioClip c) => lastOneShot = c;
     }
 
     public static class AudioListener
@@ -78,10 +63,10 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length;
-        /// <summary>Child objects (paths under the animator) that the clip's curves switch on from _from to _to
-        /// seconds into it (_to 0: to its end).</summary>
+        /// <summary>Child objects (paths under the animator) that the clip's curves switch on from _from
+        /// seconds into it to its end.</summary>
         internal List<string> _active = new List<string>();
-        internal float _from, _to;
+        internal float _from;
     }
 
     public class RuntimeAnimatorController : Object
@@ -94,26 +79,24 @@ namespace UnityEngine
             var file = Resources.FilePath("AnimationClips");
             if (!File.Exists(file)) return new AnimationClip[0];
             var list = JsonUtility.FromJson<ClipList>(File.ReadAllText(file));
-            return list.clips.Select(c => new AnimationClip { name = c.name, length = c.length, _active = c.active, _from = c.from, _to = c.to }).ToArray();
+            return list.clips.Select(c => new AnimationClip { name = c.name, length = c.length, _active = c.active, _from = c.from }).ToArray();
         }
         [System.Serializable] class ClipList { public List<ClipEntry> clips = new List<ClipEntry>(); }
-        [System.Serializable] class ClipEntry { public string name; public float length; public List<string> active = new List<string>(); public float from, to; }
+        [System.Serializable] class ClipEntry { public string name; public float length; public List<string> active = new List<string>(); public float from; }
     }
 
-    /// <summary>Records the state played and the triggers and floats set; the played clip switches its child objects on.</summary>
+    /// <summary>Records the state played and the floats set; the played clip switches its child objects on.</summary>
     public class Animator : Behaviour
     {
         public float speed = 1;
         public RuntimeAnimatorController runtimeAnimatorController = new RuntimeAnimatorController();
         public string currentState { get; private set; }
-        public readonly List<string> triggers = new List<string>();
         public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         /// <summary>Playing the state already playing goes on with it; a new one switches the clip.</summary>
         public void Play(string stateName) { if (stateName != currentState) F_Switch(stateName); }
-        public void Play(string stateName, int layer) => Play(stateName);
         public void Play(string stateName, int layer, float normalizedTime) => F_Switch(stateName);
         /// <summary>A trigger leads to the state of its name, where the controller has such a clip.</summary>
-        public void SetTrigger(string name) { triggers.Add(name); if (F_Clip(name) != null) F_Switch(name); }
+        public void SetTrigger(string name) { if (F_Clip(name) != null) F_Switch(name); }
         AnimationClip F_Clip(string name) => runtimeAnimatorController.animationClips.FirstOrDefault(c => c.name == name);
         float _time;
         readonly List<string> _on = new List<string>();
@@ -132,7 +115,7 @@ namespace UnityEngine
             var clip = F_Clip(currentState);
             if (clip == null || clip._active.Count == 0) return;
             _time += dt * speed;
-            bool on = _time >= clip._from && (clip._to <= 0 || _time < clip._to);
+            bool on = _time >= clip._from;
             foreach (var path in clip._active)
                 if (on != _on.Contains(path))
                 {

@@ -13,9 +13,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime = EngineLoop.Step, unscaledDeltaTime = EngineLoop.Step;
-        public static float timeScale = 1, time, unscaledTime;
+        public static float timeScale = 1;
         public static float fixedDeltaTime => EngineLoop.Step;
-        public static int frameCount;
     }
 
     public class Logger
@@ -66,15 +65,14 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Values[key] = value;
         public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out var v) ? v.GetValue<float>() : defaultValue;
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) ? v.GetValue<int>() : defaultValue;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void Save() => File.WriteAllText(FilePath, new JsonObject(Values.Select(p => KeyValuePair.Create(p.Key, p.Value?.DeepClone()))).ToJsonString());
     }
 
     /// <summary>JSON over public and [SerializeField] fields; engine assets (clips, sprites) are written as their names.</summary>
     public static class JsonUtility
     {
-        public static string ToJson(object obj, bool prettyPrint = false) =>
-            ToNode(obj).ToJsonString(new JsonSerializerOptions { WriteIndented = prettyPrint, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
+        public static string ToJson(object obj) =>
+            ToNode(obj).ToJsonString(new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
         public static object FromJson(string json, Type type)
         {

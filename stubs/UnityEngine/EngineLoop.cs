@@ -8,10 +8,9 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour _owner;
-        internal IEnumerator _root;
         internal readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         internal float _wait;
         internal bool _realtime, _stopped, _done, _invoke;
@@ -24,7 +23,7 @@ namespace UnityEngine
         public const float Step = 0.02f;
         static readonly List<GameObject> _all = new List<GameObject>();
         static readonly List<Coroutine> _coroutines = new List<Coroutine>();
-        static readonly List<(Object obj, float at)> _destroys = new List<(Object, float)>();
+        static readonly List<Object> _destroys = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> _messages = new Dictionary<(Type, string), MethodInfo>();
 
         internal static void Register(GameObject go) => _all.Add(go);
@@ -35,7 +34,7 @@ namespace UnityEngine
         {
             foreach (var g in _all) { g._destroyed = true; foreach (var c in g._components) c._destroyed = true; }
             _all.Clear(); _coroutines.Clear(); _destroys.Clear();
-            Time.timeScale = 1; Time.time = 0; Time.unscaledTime = 0; Time.frameCount = 0;
+            Time.timeScale = 1;
             Time.deltaTime = Step; Time.unscaledDeltaTime = Step;
             Random.InitState(1);
             Resources.Clear();
@@ -60,9 +59,6 @@ namespace UnityEngine
             InputSystem.InputSystem.F_Tick();
             Time.unscaledDeltaTime = Step;
             Time.deltaTime = Step * Time.timeScale;
-            Time.time += Time.deltaTime;
-            Time.unscaledTime += Step;
-            Time.frameCount++;
             // Objects made by a Start get theirs before the first Update too.
             for (int round = 0; round < 8; round++)
             {
@@ -82,7 +78,9 @@ namespace UnityEngine
                 a.F_Tick(Time.deltaTime);
             DG.Tweening.DOTween.F_Step(Time.deltaTime, Time.unscaledDeltaTime);
             foreach (var m in Live()) if (m._started && Alive(m)) Send(m, "LateUpdate");
-            foreach (var d in _destroys.Where(d => d.at <= Time.time + 1e-4f).ToList()) { _destroys.Remove(d); DestroyNow(d.obj); }
+            var due = _destroys.ToList();
+            _destroys.Clear();
+            foreach (var d in due) DestroyNow(d);
             _all.RemoveAll(g => g._destroyed);
         }
 
@@ -147,7 +145,7 @@ namespace UnityEngine
             foreach (var ch in go.transform._children.ToList()) if (ch.gameObject._activeSelf) Deactivate(ch.gameObject);
         }
 
-        internal static void ScheduleDestroy(Object obj, float t) => _destroys.Add((obj, Time.time + t));
+        internal static void ScheduleDestroy(Object obj) => _destroys.Add(obj);
 
         internal static void DestroyNow(Object obj)
         {
@@ -181,7 +179,7 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, bool invoke)
         {
-            var c = new Coroutine { _owner = owner, _root = routine, _invoke = invoke };
+            var c = new Coroutine { _owner = owner, _invoke = invoke };
             c._stack.Push(routine);
             if (!owner.gameObject.activeInHierarchy) { c._done = true; return c; }
             Advance(c);
@@ -231,36 +229,14 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float _seconds;
         public WaitForSeconds(float seconds) => _seconds = seconds;
     }
-    public sealed class WaitForSecondsRealtime : YieldInstruction
+    public sealed class WaitForSecondsRealtime
     {
         internal readonly float _seconds;
         public WaitForSecondsRealtime(float time) => _seconds = time;
-    }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> _predicate;
-        public WaitUntil(Func<bool> predicate) => _predicate = predicate;
-        public override bool keepWaiting => !_predicate();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> _predicate;
-        public WaitWhile(Func<bool> predicate) => _predicate = predicate;
-        public override bool keepWaiting => _predicate();
     }
 }

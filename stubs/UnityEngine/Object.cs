@@ -24,9 +24,7 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null, false);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => Copy(original, parent, null, default);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => Copy(original, parent, null, default);
         static T Copy<T>(T original, Transform parent, Vector3? position, Quaternion rotation) where T : Object
         {
             var go = original is Component c ? c.gameObject : original as GameObject;
@@ -43,9 +41,7 @@ namespace UnityEngine
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Instantiate(original, position, rotation, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => Copy(original, parent, position, rotation);
-        public static void Destroy(Object obj) => Destroy(obj, 0);
-        public static void Destroy(Object obj, float t) { if (obj) EngineLoop.ScheduleDestroy(obj, t); }
-        public static void DontDestroyOnLoad(Object target) { }
+        public static void Destroy(Object obj) { if (obj) EngineLoop.ScheduleDestroy(obj); }
         public static T[] FindObjectsOfType<T>() where T : Object =>
             EngineLoop.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g._components).OfType<T>().ToArray();
         public static T FindObjectOfType<T>() where T : Object =>
@@ -54,7 +50,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
         public static ScriptableObject CreateInstance(Type t) => (ScriptableObject)Activator.CreateInstance(t, true);
     }
 
@@ -70,7 +65,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
         internal GameObject(string name, bool rect)
         {
@@ -100,7 +94,6 @@ namespace UnityEngine
             if (!was && activeInHierarchy) EngineLoop.Activate(this);
             else if (was && !activeInHierarchy) EngineLoop.Deactivate(this);
         }
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
@@ -121,9 +114,6 @@ namespace UnityEngine
         }
         public T[] GetComponents<T>() => _components.Where(c => !c._destroyed).OfType<T>().ToArray();
         public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null && !(component is Object o && !o); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) => transform.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
-        public static GameObject Find(string name) => EngineLoop.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
     }
 
     public class Component : Object
@@ -131,15 +121,13 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public bool CompareTag(string t) => gameObject.tag == t;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type t) => gameObject.GetComponent(t);
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            foreach (var c in GetComponentsInChildren<T>(includeInactive)) return c;
+            foreach (var c in GetComponentsInChildren<T>(false)) return c;
             var go = gameObject;
             return go._placeholder && Placeholders.IsEngineComponent(typeof(T)) ? go.GetComponent<T>() : default;
         }
@@ -177,7 +165,6 @@ namespace UnityEngine
                 if (gameObject.activeInHierarchy && this is MonoBehaviour m) EngineLoop.Send(m, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy;
         internal void SetEnabledSilently(bool v) => _enabled = v;
     }
 
@@ -186,14 +173,12 @@ namespace UnityEngine
         internal bool _awoken, _started;
         public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine, false);
         public void StopCoroutine(Coroutine c) { if (c != null) c._stopped = true; }
-        public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutines(this, c => c._root == routine);
         public void StopAllCoroutines() => EngineLoop.StopCoroutines(this, c => !c._invoke);
         public void Invoke(string methodName, float time)
         {
             IEnumerator Run() { yield return new WaitForSeconds(time); EngineLoop.Send(this, methodName); }
             EngineLoop.StartCoroutine(this, Run(), true);
         }
-        public void CancelInvoke() => EngineLoop.StopCoroutines(this, c => c._invoke);
     }
 
     public class Transform : Component, IEnumerable
@@ -205,7 +190,6 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
 
         public Transform parent { get => _parent; set => SetParent(value, true); }
-        public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
             var pos = position;
@@ -242,17 +226,7 @@ namespace UnityEngine
                 localPosition = new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
             }
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-        public Vector3 right
-        {
-            get => rotation * Vector3.right;
-            set => rotation = Quaternion.Euler(0, 0, MathF.Atan2(value.y, value.x) * Mathf.Rad2Deg);
-        }
-        public Vector3 up => rotation * Vector3.up;
-        public void Rotate(Vector3 euler) => localRotation = Quaternion.Euler(0, 0, localRotation.eulerAngles.z + euler.z);
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public int childCount => _children.Count;
+        public Vector3 right { set => rotation = Quaternion.Euler(0, 0, MathF.Atan2(value.y, value.x) * Mathf.Rad2Deg); }
         public Transform GetChild(int index)
         {
             while (gameObject._placeholder && index >= _children.Count) Placeholders.AddChild(this, "Child" + _children.Count);
@@ -270,15 +244,10 @@ namespace UnityEngine
             }
             return t;
         }
-        public void SetAsLastSibling() { if (_parent == null) return; _parent._children.Remove(this); _parent._children.Add(this); }
         public IEnumerator GetEnumerator() => _children.ToList().GetEnumerator();
     }
 
-    public class RectTransform : Transform
-    {
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = value; }
-        public Vector2 sizeDelta = new Vector2(100, 100);
-    }
+    public class RectTransform : Transform { }
 
     /// <summary>Builds the placeholders that stand for missing scene and prefab assets (DESIGN.md).</summary>
     public static class Placeholders
@@ -295,7 +264,7 @@ namespace UnityEngine
 
         /// <summary>A new placeholder object holding T, as a scene or prefab would: its null serialized references
         /// to components or objects each get a blank child named after the field.</summary>
-        public static T Create<T>(string name, bool asset = false) where T : Component => (T)Create(typeof(T), name, asset);
+        public static T Create<T>(string name) where T : Component => (T)Create(typeof(T), name, false);
         public static Component Create(Type type, string name, bool asset)
         {
             var go = new GameObject(name, true) { _placeholder = true, _asset = asset, _activeSelf = true };
@@ -376,7 +345,6 @@ namespace UnityEngine
                 d.transform.localPosition = s.transform.localPosition;
                 d.transform.localRotation = s.transform.localRotation;
                 d.transform.localScale = s.transform.localScale;
-                if (s.transform is RectTransform rs) ((RectTransform)d.transform).sizeDelta = rs.sizeDelta;
                 foreach (var c in s._components)
                 {
                     if (c is Transform || c._destroyed) continue;

@@ -50,11 +50,8 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
+        internal Collider2D _collider;
+        public Transform transform => _collider.transform;
     }
 
     public struct RaycastHit2D
@@ -62,18 +59,13 @@ namespace UnityEngine
         public Collider2D collider;
         public Vector2 point;
         public float distance;
-        public Transform transform => collider?.transform;
         public static implicit operator bool(RaycastHit2D h) => h.collider != null;
     }
 
     public struct LayerMask
     {
         static readonly string[] _names = { "Default", "TransparentFX", "Ignore Raycast", "Player", "Water", "UI", "Enemy" };
-        public int value;
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
         public static int NameToLayer(string name) => Array.IndexOf(_names, name);
-        public static string LayerToName(int layer) => layer >= 0 && layer < _names.Length ? _names[layer] : "";
         public static int GetMask(params string[] names) => names.Select(NameToLayer).Where(i => i >= 0).Aggregate(0, (m, i) => m | 1 << i);
     }
 
@@ -88,7 +80,6 @@ namespace UnityEngine
             if (ignore) { _ignored.Add((a, b)); _ignored.Add((b, a)); }
             else { _ignored.Remove((a, b)); _ignored.Remove((b, a)); }
         }
-        public static bool GetIgnoreLayerCollision(int a, int b) => _ignored.Contains((a, b));
 
         static List<Collider2D> Colliders() =>
             EngineLoop.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g._components.OfType<Collider2D>()).Where(c => c.Live).ToList();
@@ -96,10 +87,10 @@ namespace UnityEngine
         static bool Overlap(Vector2 ca, Vector2 ha, Vector2 cb, Vector2 hb) =>
             Math.Abs(ca.x - cb.x) <= ha.x + hb.x && Math.Abs(ca.y - cb.y) <= ha.y + hb.y;
 
-        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask = -1) =>
+        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask) =>
             Colliders().Where(c => (layerMask & 1 << c.gameObject.layer) != 0 && Overlap(point, size / 2, c.Center, c.HalfSize)).ToArray();
 
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -1)
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             var best = new RaycastHit2D { distance = float.PositiveInfinity };
             var d = direction.normalized;
@@ -155,7 +146,7 @@ namespace UnityEngine
             foreach (var (self, other) in new[] { (a, b), (b, a) })
             {
                 if (self._destroyed || other._destroyed) continue;
-                object arg = trigger ? other : new Collision2D { collider = other, otherCollider = self };
+                object arg = trigger ? other : new Collision2D { _collider = other };
                 var msg = (trigger ? "OnTrigger" : "OnCollision") + phase + "2D";
                 // The collider's object hears it, and so does the object of the body it belongs to.
                 var body = self.attachedRigidbody?.gameObject;

@@ -40,12 +40,12 @@ public class MenuTests
 
         Scene.Open(keepSave: true);
         Scene.Do("click _Btn_点赞", "wait 1.6");
-        var success = GameObject.Find("_CG_三连成功文本提示").GetComponent<CanvasGroup>();
+        var success = Program.FindObject("_CG_三连成功文本提示").GetComponent<CanvasGroup>();
         Assert.Equal(1, success.alpha);
-        Assert.Equal(1, GameObject.Find("_Btn_投币").transform.GetChild(0).GetComponent<Image>().fillAmount);
+        Assert.Equal(1, Program.FindObject("_Btn_投币").transform.GetChild(0).GetComponent<Image>().fillAmount);
 
         Scene.Open(keepSave: true);
-        Assert.Equal(1, GameObject.Find("_CG_三连成功文本提示").GetComponent<CanvasGroup>().alpha);
+        Assert.Equal(1, Program.FindObject("_CG_三连成功文本提示").GetComponent<CanvasGroup>().alpha);
         Assert.Equal(120, Scene.StartGame()._Data._Max生命, 3);
     }
 
@@ -59,7 +59,7 @@ public class MenuTests
         Scene.Do("click _Btn_zaltatix", "wait 0.5", "click _Btn_Link_zaltatix");
         Assert.Equal("https://profile.example/artist-one", Application.openedURLs[^1]);
 
-        var content = GameObject.Find("_CG_教学内容").GetComponent<CanvasGroup>();
+        var content = Program.FindObject("_CG_教学内容").GetComponent<CanvasGroup>();
         Scene.Do("click _Btn_教学", "wait 0.3");
         Assert.Equal(1, content.alpha);
         Scene.Do("click _Btn_教学", "wait 0.3");

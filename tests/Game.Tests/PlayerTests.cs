@@ -49,7 +49,7 @@ public class PlayerTests
         var pc = Scene.StartGame();
         Scene.Do("key l");
         Assert.Equal(S.翻滚, pc._FSM.currStateName);
-        pc.BeAttack(30, 10, 5, pc.transform.position + Vector3.right);
+        pc.BeAttack(30, 10, 5, pc.transform.position + new Vector3(1, 0));
         Assert.Equal(S.完美闪避, pc._FSM.currStateName);
         Assert.Equal(100, pc._Data._Curr生命);
         Assert.Equal(1, pc._Data._Curr豆子);
@@ -87,11 +87,11 @@ public class PlayerTests
         Scene.Open();
         var pc = Scene.StartGame();
         Scene.Do("key l");
-        pc.BeAttack(30, 10, 5, pc.transform.position + Vector3.right);
+        pc.BeAttack(30, 10, 5, pc.transform.position + new Vector3(1, 0));
         Scene.Do("wait 0.5", "key j", "key k", "wait 0.4");
         Assert.Equal(S.破棍式, pc._FSM.currStateName);
         Assert.Equal(0, pc._Data._Curr豆子);
-        pc.BeAttack(30, 10, 5, pc.transform.position + Vector3.right);
+        pc.BeAttack(30, 10, 5, pc.transform.position + new Vector3(1, 0));
         Assert.Equal(100, pc._Data._Curr生命);
         Scene.Do($"spawn Enemy/EnemyAI_狼剑客 {pc.transform.position.x + (pc._Data._朝向右边 ? 1 : -1)} 0", "key k", "wait 0.3");
         var wolf = Object.FindObjectOfType<EnemyAI_狼剑客>()._Data;
@@ -109,7 +109,7 @@ public class PlayerTests
         Scene.Do("hold u");
         Assert.Equal(S.棍花, pc._FSM.currStateName);
         Assert.True(pc._开启反弹弹道);
-        pc.BeAttack(30, 10, 5, pc.transform.position + Vector3.right, true);
+        pc.BeAttack(30, 10, 5, pc.transform.position + new Vector3(1, 0), true);
         Assert.Equal(100, pc._Data._Curr生命);
         Scene.Do("release u");
         Assert.Equal(S.正常移动, pc._FSM.currStateName);
@@ -123,13 +123,13 @@ public class PlayerTests
         var pc = Scene.StartGame();
         var tip = Object.FindObjectOfType<UI_InGame_Main_状态提示>();
         Scene.Do("hold d", "wait 0.5", "release d");
-        pc.BeAttack(85, 10, 5, pc.transform.position + Vector3.right);
+        pc.BeAttack(85, 10, 5, pc.transform.position + new Vector3(1, 0));
         Assert.Equal(S.受击, pc._FSM.currStateName);
         Assert.Equal(15, pc._Data._Curr生命, 3);
         Scene.Do("wait 0.5");
         Assert.Equal(S.正常移动, pc._FSM.currStateName);
         Assert.True(tip._mIs过低 && tip._CG.alpha > 0);
-        pc.BeAttack(30, 10, 5, pc.transform.position + Vector3.right);
+        pc.BeAttack(30, 10, 5, pc.transform.position + new Vector3(1, 0));
         Assert.Equal(S.死亡, pc._FSM.currStateName);
         Scene.Do("wait 3.5");
         Assert.Equal(S.正常移动, pc._FSM.currStateName);

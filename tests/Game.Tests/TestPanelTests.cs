@@ -15,7 +15,7 @@ public class TestPanelTests
         Scene.Do("click _Btn_歪瓜", "click _Toggle_10倍攻击", "click _Toggle_BOSS只远程", "click _Toggle_免疫伤害");
         Assert.True(GameManager._10倍攻击 && GameManager._测试Boss远程攻击 && GameManager._免疫伤害);
         Assert.Equal(100, pc._Data._攻击力);
-        pc.BeAttack(30, 10, 5, pc.transform.position + Vector3.right);
+        pc.BeAttack(30, 10, 5, pc.transform.position + new Vector3(1, 0));
         Assert.Equal((S.受击, 100f), (pc._FSM.currStateName, pc._Data._Curr生命));
 
         Scene.Do("wait 0.5", "click _Button_经验加66");
@@ -44,7 +44,7 @@ public class TestPanelTests
         Assert.True(GameManager._无限气力 && GameManager._无限酒 && GameManager._无限豆子 && GameManager._无敌);
         Scene.Do("key l", "wait 0.5", "key r", "wait 0.7");
         Assert.Equal((100f, 4, 2), (pc._Data._Curr气力, pc._Data._Curr酒, pc._Data._Curr豆子));
-        pc.BeAttack(500, 10, 5, pc.transform.position + Vector3.right);
+        pc.BeAttack(500, 10, 5, pc.transform.position + new Vector3(1, 0));
         Assert.Equal((S.受击, 100f), (pc._FSM.currStateName, pc._Data._Curr生命));
 
         Scene.Do("click _无敌");
