@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using BELTELIO;
 using UnityEngine;
@@ -32,27 +31,13 @@ public class MyDataManager : BELTELIO_MonoSingleton<MyDataManager>
     void OnApplicationQuit() => F_保存数据();
 
     #region 存档
-    /// <summary> 没有存档文件（或读不出来）就是新存档 </summary>
-    PlayerItemDataInfo F_读取数据()
-    {
-        try
-        {
-            if (File.Exists(_存档路径))
-            {
-                var data = JsonUtility.FromJson<PlayerItemDataInfo>(File.ReadAllText(_存档路径));
-                if (data != null) return data;
-            }
-        }
-        catch (Exception e)
-        {
-            Debug.LogError("读取存档失败>>" + e.Message);
-        }
-        return new PlayerItemDataInfo();
-    }
+    /// <summary> 没有存档文件就是新存档 </summary>
+    PlayerItemDataInfo F_读取数据() => File.Exists(_存档路径)
+        ? JsonUtility.FromJson<PlayerItemDataInfo>(File.ReadAllText(_存档路径))
+        : new PlayerItemDataInfo();
 
     public void F_保存数据()
     {
-        Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllText(_存档路径, JsonUtility.ToJson(_Data_SL));
     }
 
