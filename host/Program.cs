@@ -53,7 +53,7 @@ public static class Program
         switch (a[0])
         {
             case "help":
-                return "key|hold|release <key or pad.<button>>, stick <x> <y>, joystick <x> <y>, click <object>, down|up <object>, drag <object> <dx> <dy>, " +
+                return "key|hold|release <key or pad.<button>>, stick <x> <y>, joystick <x> <y>, click [object], down|up <object>, drag <object> <dx> <dy>, " +
                        "slider <object> <value>, wait <seconds>, spawn <prefab path> <x> <y>, show, quit";
             case "key":
                 if (!Press(a[1], true)) return $"no key '{a[1]}'";
@@ -71,6 +71,11 @@ public static class Program
                 var js = Find<FloatingJoystick>(null);
                 if (js == null) return "no on-screen joystick";
                 js.SetInput(new Vector2(F(1), F(2))); EngineLoop.Frame();
+                return null;
+            case "click" when rest == "":
+                // A mouse click on no object.
+                EventSystem.MoveTo(null);
+                Mouse.current.Press(); EngineLoop.Frame(); Mouse.current.Release(); EngineLoop.Frame();
                 return null;
             case "click":
             case "down":
@@ -147,6 +152,12 @@ public static class Program
             var texts = panel.GetComponentsInChildren<Text>().Where(t => t.GetComponentInParent<UIBase>() == panel && !string.IsNullOrEmpty(t.text) && Visible(t.transform));
             s.AppendLine($"  panel {panel.name}: " + string.Join(" | ", texts.Select(t => $"{t.name}: {t.text}")));
         }
+        var author = UnityEngine.Object.FindObjectOfType<UI_MainMenu_作者>();
+        if (author != null && Visible(author.transform))
+            s.AppendLine("  author buttons shown: " + string.Join(", ", new[] { author._Btn_zaltatix, author._Btn_torvenex, author._Btn_Link_zaltatix, author._Btn_Link_torvenex }
+                .Where(b => Visible(b.transform)).Select(b => b.name)));
+        foreach (var marker in UnityEngine.Object.FindObjectsOfType<C_Button_三角指针>().Where(m => m._GO_三角指针.activeSelf && Visible(m.transform)))
+            s.AppendLine($"  pointer marker at {marker.name}");
         var toggles = UnityEngine.Object.FindObjectsOfType<Toggle>().Where(t => Visible(t.transform)).Select(t => $"{t.name} {(t.isOn ? "on" : "off")}");
         if (toggles.Any()) s.AppendLine("  toggles: " + string.Join(", ", toggles));
         if (Application.openedURLs.Count > 0) s.AppendLine("  links opened: " + string.Join(", ", Application.openedURLs));
@@ -165,12 +176,22 @@ public static class Program
                     new[] { hud._GO_定身术, hud._GO_聚形散气, hud._GO_身外身法, hud._GO_化形 }.Where(g => Visible(g.transform))
                         .Select(g => $"{g.name.Substring(4)} {(g.transform.Find("CD").GetComponent<Image>().fillAmount > 0 ? "cooling" : "ready")}")
                         .Append(Visible(hud._GO_精魄.transform) ? $"精魄 {(hud._Img_精魄.fillAmount < 1 ? "cooling" : "ready")}" : null).Where(x => x != null)));
+            var layout = UnityEngine.Object.FindObjectOfType<UI_Test_测试手柄PC布局切换>();
+            if (layout != null && Visible(layout.transform))
+                s.AppendLine($"Key layout: {(layout._Ani_精魄.currentState?.StartsWith("手柄") == true ? "gamepad" : "keyboard")}");
+            var tips = UnityEngine.Object.FindObjectOfType<UI_InGame_Main_状态提示>();
+            if (tips != null && tips._mIs过低 && Visible(tips._CG.transform)) s.AppendLine("Warning: HP low");
         }
         foreach (var e in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m is IEnemy))
         {
-            var d = Get(e, "_Data");
-            s.AppendLine($"Enemy {e.GetType().Name} at {e.transform.position}, state {Get(Get(e, "_FSM"), "currStateName")}{(Get(e, "_Is被定") is true ? " (immobilized)" : "")}, HP {Get(d, "_Curr生命"):0.#}/{Get(d, "_MaxHP"):0.#}");
+            // Props (pots, pillars) have no state machine; a pillar keeps its health in its own fields.
+            var d = Get(e, "_Data") ?? e;
+            var state = Get(e, "_FSM") is object fsm ? $"state {Get(fsm, "currStateName")}{(Get(e, "_Is被定") is true ? " (immobilized)" : "")}, " : "";
+            var hp = Get(d, "_Curr生命") is object curr ? $"HP {curr:0.#}/{Get(d, "_MaxHP") ?? Get(d, "_Max生命"):0.#}" : Get(e, "_Is死亡") is true ? "broken" : "whole";
+            s.AppendLine($"{(state == "" ? "Prop" : "Enemy")} {e.GetType().Name} at {e.transform.position}, {state}{hp}");
         }
+        foreach (var m in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m is C_弹道 || m is C_特效))
+            s.AppendLine($"{(m is C_弹道 ? "Projectile" : "Effect")} {m.name} at {m.transform.position}");
         foreach (var g in UnityEngine.Object.FindObjectsOfType<C_旧观音禅院_门>())
             s.AppendLine($"Gate at {g.transform.position}: {(g._GO_门打开.activeSelf ? "open" : "closed")}");
         return s.ToString().TrimEnd();

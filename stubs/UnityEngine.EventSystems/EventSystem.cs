@@ -1,6 +1,6 @@
 // Stands in for the engine's UI event system (UnityEngine.EventSystems): pointer handler interfaces,
 // event data, and EventSystem with the pointer driver that the host and tests use (Click, PointerDown,
-// PointerUp) in place of a real mouse or touch screen.
+// PointerUp, MoveTo) in place of a real mouse or touch screen.
 using System;
 using System.Collections.Generic;
 
@@ -65,6 +65,7 @@ namespace UnityEngine.EventSystems
         /// False if the pointer does not reach target.</summary>
         public static bool PointerDown(GameObject target)
         {
+            MoveTo(F_Reach(target) ? target : null);
             if (!F_Reach(target)) return false;
             if (_held.Exists(x => x.rawPointerPress == target)) return true;
             var e = new PointerEventData { position = target.transform.position, rawPointerPress = target };
@@ -95,11 +96,30 @@ namespace UnityEngine.EventSystems
             return reached;
         }
 
+        static GameObject _over;
+        /// <summary>Moves the pointer onto target (null: onto no object): pointer exit goes to the objects it leaves
+        /// (the old one and its parents), pointer enter to those it comes onto.</summary>
+        public static void MoveTo(GameObject target)
+        {
+            List<GameObject> old = F_Chain(_over), now = F_Chain(target);
+            _over = target;
+            var e = new PointerEventData { position = target != null ? target.transform.position : Vector3.zero };
+            foreach (var go in old) if (!now.Contains(go)) F_Send<IPointerExitHandler>(go, h => h.OnPointerExit(e));
+            foreach (var go in now) if (!old.Contains(go)) F_Send<IPointerEnterHandler>(go, h => h.OnPointerEnter(e));
+        }
+
+        static List<GameObject> F_Chain(GameObject go)
+        {
+            var list = new List<GameObject>();
+            for (var t = go != null ? go.transform : null; t != null; t = t.parent) list.Add(t.gameObject);
+            return list;
+        }
+
         /// <summary>Pointer down, up and click on target (a Button invokes onClick, a Toggle flips).
         /// False if the click does not reach target.</summary>
         public static bool Click(GameObject target) => PointerDown(target) && PointerUp(target);
 
         /// <summary>Scene reset: forgets held pointers.</summary>
-        internal static void F_Reset() { _held.Clear(); _dispatching = 0; }
+        internal static void F_Reset() { _held.Clear(); _dispatching = 0; _over = null; }
     }
 }

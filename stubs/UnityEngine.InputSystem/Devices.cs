@@ -126,8 +126,10 @@ namespace UnityEngine.InputSystem
     public class Mouse : InputDevice
     {
         public static Mouse current { get; } = new Mouse();
-        /// <summary>No driver presses it: the host has no free mouse, its clicks go through EventSystem.Click.</summary>
+        /// <summary>Pressed by the host's click on no object; its clicks on objects go through EventSystem.Click.</summary>
         public ButtonControl leftButton { get; }
+        public void Press() => InputSystem.F_Queue(() => leftButton.F_Set(1));
+        public void Release() => InputSystem.F_Queue(() => leftButton.F_Set(0));
 
         Mouse() { leftButton = F_Add("leftButton", new ButtonControl()); }
     }

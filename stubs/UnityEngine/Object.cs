@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): the object model — Object, GameObject, Component, Behaviour,
 // MonoBehaviour, ScriptableObject, Transform, RectTransform — with the engine's null for destroyed objects,
 // Instantiate (copies the tree and serialized fields, remapping references inside the copy) and the
-// placeholder rule for missing assets (see DESIGN.md).
+// placeholders for missing scene and prefab assets: each empty serialized reference gets a blank child, or, for a
+// field named as a prefab, an inactive template.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -249,7 +250,7 @@ namespace UnityEngine
 
     public class RectTransform : Transform { }
 
-    /// <summary>Builds the placeholders that stand for missing scene and prefab assets (DESIGN.md).</summary>
+    /// <summary>Builds the placeholders that stand for missing scene and prefab assets.</summary>
     public static class Placeholders
     {
         static readonly Assembly _engine = typeof(Object).Assembly;

@@ -123,6 +123,7 @@ public class BossDialogueBellTests
         var boss = Shown<EnemyAI_沙国王>();
         Assert.False(boss._在地面);
         var pillar = boss._当前柱子;
+        Assert.Contains($"Prop Enemy_不济谷柱子 at {pillar.transform.position}, HP 60/60", Program.Show());
         pillar.BeAttack(1000, 0, 0, Vector2.zero);
         Scene.Do("wait 0.1");
         Assert.Equal(EnemyState_Boss.EnemyStateName_Type.受击, boss._FSM.currStateName);

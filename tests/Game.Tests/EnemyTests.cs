@@ -67,6 +67,7 @@ public class EnemyTests
         C_弹道_弓箭 arrow = null;
         WaitUntil(() => (arrow = Object.FindObjectOfType<C_弹道_弓箭>()) != null);
         float x = arrow.transform.position.x;
+        Assert.Contains($"Projectile {arrow.name} at {arrow.transform.position}", Program.Show());
         Scene.Do("wait 0.1");
         Assert.True(arrow.transform.position.x < x - 1);
         WaitUntil(() => pc._Data._Curr生命 < 100);

@@ -77,8 +77,10 @@ public class InputMoveTests
         Scene.Do("key pad.DpadUp");
         Assert.Equal("手柄布局_精魄", hud._Ani_精魄.currentState);
         Assert.Equal("默认", hud._Ani_法术.currentState);
+        Assert.Contains("Key layout: gamepad", Program.Show());
         Scene.Do("key x");
         Assert.Equal("键盘布局_法术", hud._Ani_法术.currentState);
+        Assert.Contains("Key layout: keyboard", Program.Show());
     }
 
     [Fact]

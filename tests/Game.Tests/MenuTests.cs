@@ -70,4 +70,20 @@ public class MenuTests
         Scene.Do("click _Btn_退出游戏");
         Assert.True(Application.quitRequested);
     }
+
+    [Fact]
+    public void The_pointer_marker_shows_beside_the_menu_button_under_the_pointer_only()
+    {
+        Scene.Open();
+        GameObject Marker(string button) => Program.FindObject(button).GetComponent<C_Button_三角指针>()._GO_三角指针;
+        Assert.False(Marker("_Btn_调息休整").activeSelf);
+        Scene.Do("down _Btn_调息休整", "up _Btn_调息休整");
+        Assert.True(Marker("_Btn_调息休整").activeSelf);
+        Assert.Contains("pointer marker at _Btn_调息休整", Program.Show());
+        Scene.Do("down _Btn_重新开始");
+        Assert.False(Marker("_Btn_调息休整").activeSelf);
+        Assert.True(Marker("_Btn_重新开始").activeSelf);
+        Scene.Do("click");
+        Assert.False(Marker("_Btn_重新开始").activeSelf);
+    }
 }

@@ -129,6 +129,7 @@ public class PlayerTests
         Scene.Do("wait 0.5");
         Assert.Equal(S.正常移动, pc._FSM.currStateName);
         Assert.True(tip._mIs过低 && tip._CG.alpha > 0);
+        Assert.Contains("Warning: HP low", Program.Show());
         pc.BeAttack(30, 10, 5, pc.transform.position + new Vector3(1, 0));
         Assert.Equal(S.死亡, pc._FSM.currStateName);
         Scene.Do("wait 3.5");
@@ -136,6 +137,7 @@ public class PlayerTests
         Assert.Equal(100, pc._Data._Curr生命);
         Assert.Equal(Scene.Get<MapManager>().F_得到当前地图().F_上香点位置(), (Vector2)pc.transform.position);
         Assert.False(tip._mIs过低);
+        Assert.DoesNotContain("Warning", Program.Show());
     }
 
     [Fact]
