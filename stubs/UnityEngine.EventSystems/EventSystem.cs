@@ -3,6 +3,7 @@
 // PointerUp) in place of a real mouse or touch screen.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.EventSystems
 {
@@ -34,13 +35,12 @@ namespace UnityEngine.EventSystems
         static bool F_Alive(GameObject go) => go != null && go.activeInHierarchy;
         static bool F_On(Component c) => !(c is Behaviour b) || b.enabled;
 
-        /// <summary>A pointer reaches an active object unless an enabled CanvasGroup on it or a parent blocks raycasts.</summary>
+        /// <summary>A pointer reaches an active object unless it or a parent is scaled to nothing or has an enabled CanvasGroup that blocks no raycasts.</summary>
         static bool F_Reach(GameObject target)
         {
             if (!F_Alive(target)) return false;
             for (var t = target.transform; t != null; t = t.parent)
-                foreach (var g in t.GetComponents<CanvasGroup>())
-                    if (g.enabled && !g.blocksRaycasts) return false;
+                if (t.localScale.x == 0 || t.localScale.y == 0 || t.GetComponents<CanvasGroup>().Any(g => g.enabled && !g.blocksRaycasts)) return false;
             return true;
         }
 

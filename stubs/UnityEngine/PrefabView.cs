@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): what a missing prefab asset would have held, read from a small view
 // file Resources/<path>.json: layer, tag, whether it starts active, colliders, a rigidbody and its drag and mass, more components, fields
 // that point at a component on the object itself ("own") or at another prefab ("links") rather than at a child, field values of the
-// scripts on the object ("fields"), a local position, a button's wired call ("onClick"), and the same for named children. Only what a job needs.
+// scripts on the object ("fields"), fields that point at an object below it ("refs"), a local position and scale, a button's wired call
+// ("onClick"), and the same for named children. Only what a job needs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,7 +25,9 @@ namespace UnityEngine
             public List<string> components = new List<string>();
             public List<string> own = new List<string>();
             public List<Link> links = new List<Link>();
+            public List<Link> refs = new List<Link>();
             public Vector2 position;
+            public float scale = 1;
         }
         [Serializable] class ColliderView { public bool circle; public Vector2 size = Vector2.one; public Vector2 offset; public float radius = 0.5f; public bool isTrigger; }
         [Serializable] class Link { public string field; public string path; }
@@ -82,7 +85,16 @@ namespace UnityEngine
                 foreach (var (field, value) in values)
                     if (value == null && go.transform._children.FirstOrDefault(t => t.name == field) is Transform blank) EngineLoop.DestroyNow(blank.gameObject);
             }
+            // "refs": the field points at the object at that path below this one (as another field does) rather than at a blank child of its own.
+            foreach (var r in v.refs)
+                foreach (var c in scripts)
+                    if (c.GetType().GetField(r.field, Flags) is FieldInfo f)
+                    {
+                        if (f.GetValue(c) is Component blank && blank.name == r.field) EngineLoop.DestroyNow(blank.gameObject);
+                        f.SetValue(c, go.transform.Find(r.path).gameObject.GetComponent(f.FieldType));
+                    }
             if (v.position != Vector2.zero) go.transform.localPosition = v.position;
+            if (v.scale != 1) go.transform.localScale = Vector3.one * v.scale;
             // "parent": the object hangs under that sibling (a path below the same parent) rather than directly there.
             if (node["parent"] is JsonNode p) go.transform.SetParent(go.transform.parent.Find((string)p), false);
             // "onClick": the object's button shows or hides the object at that path below the prefab's root (a persistent call).

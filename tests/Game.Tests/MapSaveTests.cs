@@ -1,8 +1,9 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Start/restart, pause to menu, incense and chapter tips, teleport (maps 101 and 201 are the views in Resources/Map).</summary>
+/// <summary>Start/restart, pause to menu, incense and chapter tips, teleport (the maps are the views in Resources/Map).</summary>
 public class MapSaveTests
 {
     static UIStateData UI => Scene.Get<UIManager>()._Data;
@@ -22,7 +23,7 @@ public class MapSaveTests
         Scene.Open(keepSave: true);
         Scene.Do("click _Btn_开始游戏", "wait 0.3");
         Assert.Equal(Enum_UIState.切换地图, UI._Mono._FSM.currStateName);
-        Assert.True(UI._UI_遮罩._CG.alpha > 0);
+        Assert.Contains("panel UI_遮罩", Program.Show());
         Scene.Do("wait 1.2");
         Assert.Equal(Enum_UIState.游戏主界面, UI._Mono._FSM.currStateName);
         Assert.Equal(201, Map._MapID);
@@ -75,7 +76,7 @@ public class MapSaveTests
     {
         Scene.Open();
         var pc = Scene.StartGame();
-        Scene.Do("click _Btn_歪瓜", "click _Btn_转送_黄风岭", "wait 1.5");
+        Scene.Do("click _Btn_歪瓜", "click _Btn_转送", "click _Btn_转送_黄风岭", "wait 1.5");
         pc._Data._Curr生命 = 10;
         Scene.Do("click _Btn_存档", "wait 1.5");
         Assert.Equal(100, pc._Data._Curr生命);
@@ -105,18 +106,25 @@ public class MapSaveTests
     }
 
     [Fact]
-    public void Teleport_button_switches_to_the_chosen_point_hides_the_previous_map_and_plays_its_music_but_not_while_paused()
+    public void Each_teleport_button_switches_to_its_maps_point_hides_the_previous_map_and_plays_its_music_but_not_while_paused()
     {
         Scene.Open();
         Scene.StartGame();
         var first = Map;
         Assert.Equal("黑神话_悟空", Music);
-        Scene.Do("click _Btn_歪瓜", "key escape", "click _Btn_转送_黄风岭", "wait 1.5");
+        Scene.Do("click _Btn_歪瓜", "click _Btn_转送", "key escape", "click _Btn_转送_黄风岭", "wait 1.5");
         Assert.Same(first, Map);
-        Scene.Do("click _Btn_继续游戏", "click _Btn_转送", "click _Btn_转送_黄风岭", "wait 1.5");
-        Assert.Equal(201, Map._MapID);
-        Assert.False(first.gameObject.activeSelf);
-        Assert.Equal(new Vector2(4.5f, 0), PlayerPos);
-        Assert.Equal("陕北说书", Music);
+        Scene.Do("click _Btn_继续游戏", "spawn Enemy/EnemyAI_狼剑客 25 0");
+        foreach (var (button, id, point) in new[] { ("钟1", 103, 0), ("钟2", 113, 0), ("钟3", 108, 0), ("幽魂大门", 105, 1), ("广智大门", 104, 1),
+                     ("金池大门", 110, 1), ("虎先锋大门", 207, 1), ("沙家大门", 202, 2), ("黑风山", 101, 0), ("黄风岭", 201, 0) })
+        {
+            var left = Map;
+            Scene.Do("click _Btn_转送_" + button, "wait 1.5");
+            Assert.Equal(id, Map._MapID);
+            Assert.False(left.gameObject.activeSelf);
+            Assert.Equal((Vector2)Map.GetComponentsInChildren<C_传送点>().Single(p => p._传送点ID == point).transform.position, PlayerPos);
+            Assert.Equal(id < 200 ? "黑神话_悟空" : "陕北说书", Music);
+            Assert.Equal(id == 101, Program.Show().Contains("Enemy"));
+        }
     }
 }

@@ -39,10 +39,12 @@ public class MenuTests
         Assert.Equal(100, Scene.StartGame()._Data._Max生命);
 
         Scene.Open(keepSave: true);
+        var fill = Program.FindObject("_Btn_投币").transform.GetChild(0).GetComponent<Image>();
+        Assert.Equal(0, fill.fillAmount);
         Scene.Do("click _Btn_点赞", "wait 1.6");
         var success = Program.FindObject("_CG_三连成功文本提示").GetComponent<CanvasGroup>();
         Assert.Equal(1, success.alpha);
-        Assert.Equal(1, Program.FindObject("_Btn_投币").transform.GetChild(0).GetComponent<Image>().fillAmount);
+        Assert.Equal(1, fill.fillAmount);
 
         Scene.Open(keepSave: true);
         Assert.Equal(1, Program.FindObject("_CG_三连成功文本提示").GetComponent<CanvasGroup>().alpha);
@@ -56,6 +58,7 @@ public class MenuTests
         Scene.Do("click _Btn_收藏");
         Assert.Equal("https://video.example/watch/demo", Application.openedURLs[^1]);
 
+        Assert.NotNull(Program.Run("click _Btn_Link_zaltatix"));
         Scene.Do("click _Btn_zaltatix", "wait 0.5", "click _Btn_Link_zaltatix");
         Assert.Equal("https://profile.example/artist-one", Application.openedURLs[^1]);
 

@@ -139,15 +139,17 @@ public class PlayerTests
     }
 
     [Fact]
-    public void Meditating_grants_a_level_once_per_point()
+    public void Meditating_at_the_points_of_maps_101_and_201_grants_a_level_once_at_each()
     {
         Scene.Open();
         var pc = Scene.StartGame();
-        Scene.Do("spawn C_打坐点 3 0", "hold d", "wait 0.3", "release d", "key e");
+        Scene.Do("hold d", "wait 0.6", "release d", "key e");
         Assert.Equal(S.打坐, pc._FSM.currStateName);
         Assert.Equal((1, 115f, 12f), (pc._Data._Curr等级, pc._Data._Max生命, pc._Data._攻击力));
         Scene.Do("wait 1.5", "hold a", "wait 0.5", "release a", "hold d", "wait 0.5", "release d", "key e");
         Assert.Equal(S.打坐, pc._FSM.currStateName);
         Assert.Equal(1, pc._Data._Curr等级);
+        Scene.Do("wait 1.5", "click _Btn_歪瓜", "click _Btn_转送", "click _Btn_转送_黄风岭", "wait 1.5", "hold a", "wait 1.2", "release a", "key e");
+        Assert.Equal((S.打坐, 2), (pc._FSM.currStateName, pc._Data._Curr等级));
     }
 }

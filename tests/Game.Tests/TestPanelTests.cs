@@ -12,7 +12,9 @@ public class TestPanelTests
         var pc = Scene.StartGame();
         var panel = Scene.Get<UIManager>()._Data._UI_InGame.transform.Find("UI_InGame_歪瓜").gameObject;
         Assert.False(panel.activeSelf);
-        Scene.Do("click _Btn_歪瓜", "click _Toggle_10倍攻击", "click _Toggle_BOSS只远程", "click _Toggle_免疫伤害");
+        Scene.Do("click _Btn_歪瓜");
+        Assert.NotNull(Program.Run("click _Btn_转送_钟1"));
+        Scene.Do("click _Toggle_10倍攻击", "click _Toggle_BOSS只远程", "click _Toggle_免疫伤害");
         Assert.True(GameManager._10倍攻击 && GameManager._测试Boss远程攻击 && GameManager._免疫伤害);
         Assert.Equal(100, pc._Data._攻击力);
         pc.BeAttack(30, 10, 5, pc.transform.position + new Vector3(1, 0));
