@@ -62,7 +62,8 @@ public class MenuTests
         Scene.Do("click _Btn_zaltatix", "wait 0.5", "click _Btn_Link_zaltatix");
         Assert.Equal("https://profile.example/artist-one", Application.openedURLs[^1]);
         Scene.Do("click", "wait 0.5");
-        Assert.Equal(0, Program.FindObject("_Tsf_跳转Btn").transform.localScale.x);
+        Assert.NotNull(Program.Run("click _Btn_Link_zaltatix"));
+        Assert.Contains("author buttons shown: _Btn_zaltatix, _Btn_torvenex", Program.Show());
 
         var content = Program.FindObject("_CG_教学内容").GetComponent<CanvasGroup>();
         Scene.Do("click _Btn_教学", "wait 0.3");
