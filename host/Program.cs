@@ -151,7 +151,8 @@ public static class Program
         if (toggles.Any()) s.AppendLine("  toggles: " + string.Join(", ", toggles));
         if (Application.openedURLs.Count > 0) s.AppendLine("  links opened: " + string.Join(", ", Application.openedURLs));
         var bgm = BELTELIO_MonoSingleton<AudioManager>.Instance._AudioS_BGM;
-        s.AppendLine($"Music: {(bgm.isPlaying ? bgm.clip.name : "none")} (volume {bgm.volume:0.##}); effects volume {BELTELIO_MonoSingleton<AudioManager>.Instance._AudioS_SFX.volume:0.##}");
+        var sfx = BELTELIO_MonoSingleton<AudioManager>.Instance._AudioS_SFX;
+        s.AppendLine($"Music: {(bgm.isPlaying ? bgm.clip.name : "none")} (volume {bgm.volume:0.##}); effects volume {sfx.volume:0.##}, last effect {sfx.lastOneShot?.name ?? "none"}");
         var pc = UnityEngine.Object.FindObjectOfType<PlayerController>();
         if (pc != null)
         {
@@ -171,6 +172,7 @@ public static class Program
             var d = Get(e, "_Data");
             s.AppendLine($"Enemy {e.GetType().Name} at {e.transform.position}, state {Get(Get(e, "_FSM"), "currStateName")}{(Get(e, "_Is被定") is true ? " (immobilized)" : "")}, HP {Get(d, "_Curr生命"):0.#}/{Get(d, "_MaxHP"):0.#}");
         }
+        foreach (var f in UnityEngine.Object.FindObjectsOfType<C_特效>()) s.AppendLine($"Effect {f.name} at {f.transform.position}");
         foreach (var g in UnityEngine.Object.FindObjectsOfType<C_旧观音禅院_门>())
             s.AppendLine($"Gate at {g.transform.position}: {(g._GO_门打开.activeSelf ? "open" : "closed")}");
         return s.ToString().TrimEnd();

@@ -30,7 +30,7 @@ public class EnemyState_沙国王_上柱子 : EnemyState_沙国王
     public override void OnEnter()
     {
         // Own collider is off for the whole climb so the boss cannot be hit mid-teleport; this
-        // state never re-enables it.
+        // state leaves it off; EnemyAI_沙国王 switches it back on when the boss is on the ground again.
         _Mono组件._Co2D_自身碰撞器.enabled = false;
         _Ani.Play("移动");
         _Cor_攻击控制 = _Mono组件.StartCoroutine(Cor_上柱子());

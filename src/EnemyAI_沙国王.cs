@@ -44,6 +44,7 @@ public class EnemyAI_沙国王 : EnemyAI_Boss
         _当前柱子 = null;
         if (_在地面) return;
         transform.position = 柱子.transform.position;
+        _Data._Mono组件._Co2D_自身碰撞器.enabled = true;
         ChangeState(EnemyStateName_Type.受击);
     }
 
@@ -58,6 +59,7 @@ public class EnemyAI_沙国王 : EnemyAI_Boss
             _当前柱子 = null;
         }
         _在地面 = true;
+        _Data._Mono组件._Co2D_自身碰撞器.enabled = true;
         ChangeState(EnemyStateName_Type.攻击);
     }
 

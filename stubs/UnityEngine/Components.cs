@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): rendering, sound and animation components. They keep their values and
 // record what they were told to play; nothing is drawn or heard. Animation clips come from Resources/AnimationClips.json;
-// a clip's only curves here switch named child objects on for a span of it (the melee hit boxes).
+// a clip's only curves here switch named child objects on for a span of it (the melee hit boxes); its events call the
+// object's scripts.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -67,7 +68,13 @@ namespace UnityEngine
         /// seconds into it to its end.</summary>
         internal List<string> _active = new List<string>();
         internal float _from;
+        /// <summary>Its animation events, by time.</summary>
+        internal List<ClipEvent> _events = new List<ClipEvent>();
     }
+
+    /// <summary>An animation event: time seconds into the clip, the method of that name on the scripts of the animator's
+    /// object, given the float where it takes one.</summary>
+    [System.Serializable] class ClipEvent { public string function; public float time; public float @float; }
 
     public class RuntimeAnimatorController : Object
     {
@@ -79,13 +86,13 @@ namespace UnityEngine
             var file = Resources.FilePath("AnimationClips");
             if (!File.Exists(file)) return new AnimationClip[0];
             var list = JsonUtility.FromJson<ClipList>(File.ReadAllText(file));
-            return list.clips.Select(c => new AnimationClip { name = c.name, length = c.length, _active = c.active, _from = c.from }).ToArray();
+            return list.clips.Select(c => new AnimationClip { name = c.name, length = c.length, _active = c.active, _from = c.from, _events = c.events.OrderBy(e => e.time).ToList() }).ToArray();
         }
         [System.Serializable] class ClipList { public List<ClipEntry> clips = new List<ClipEntry>(); }
-        [System.Serializable] class ClipEntry { public string name; public float length; public List<string> active = new List<string>(); public float from; }
+        [System.Serializable] class ClipEntry { public string name; public float length; public List<string> active = new List<string>(); public float from; public List<ClipEvent> events = new List<ClipEvent>(); }
     }
 
-    /// <summary>Records the state played and the floats set; the played clip switches its child objects on.</summary>
+    /// <summary>Records the state played and the floats set; the played clip switches its child objects on and calls its events.</summary>
     public class Animator : Behaviour
     {
         public float speed = 1;
@@ -99,6 +106,7 @@ namespace UnityEngine
         public void SetTrigger(string name) { if (F_Clip(name) != null) F_Switch(name); }
         AnimationClip F_Clip(string name) => runtimeAnimatorController.animationClips.FirstOrDefault(c => c.name == name);
         float _time;
+        int _next;
         readonly List<string> _on = new List<string>();
         /// <summary>The objects the old clip switched on go back off (their default); the new clip starts.</summary>
         void F_Switch(string stateName)
@@ -107,14 +115,18 @@ namespace UnityEngine
             _on.Clear();
             currentState = stateName;
             _time = 0;
+            _next = 0;
             F_Tick(0);
         }
-        /// <summary>The animation step of a frame: the clip's switches that start or end now.</summary>
+        /// <summary>The animation step of a frame: the clip's events passed (once the object is in the scene) and its
+        /// switches that start or end now.</summary>
         internal void F_Tick(float dt)
         {
             var clip = F_Clip(currentState);
-            if (clip == null || clip._active.Count == 0) return;
+            if (clip == null) return;
             _time += dt * speed;
+            for (; _next < clip._events.Count && clip._events[_next].time <= _time && gameObject.activeInHierarchy; _next++)
+                foreach (var m in gameObject._components.OfType<MonoBehaviour>().ToList()) EngineLoop.Send(m, clip._events[_next].function, clip._events[_next].@float);
             bool on = _time >= clip._from;
             foreach (var path in clip._active)
                 if (on != _on.Contains(path))

@@ -92,7 +92,7 @@ namespace UnityEngine
             var was = activeInHierarchy;
             _activeSelf = value;
             if (!was && activeInHierarchy) EngineLoop.Activate(this);
-            else if (was && !activeInHierarchy) EngineLoop.Deactivate(this);
+            else if (was && !activeInHierarchy) { EngineLoop.Deactivate(this); Physics2D.F_EndContacts(); }
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));

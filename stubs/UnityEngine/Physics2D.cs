@@ -135,9 +135,17 @@ namespace UnityEngine
                     if (a.attachedRigidbody == b.attachedRigidbody) continue;
                     if (Overlap(a.Center, a.HalfSize, b.Center, b.HalfSize)) now.Add((a, b));
                 }
-            foreach (var (a, b) in now) Notify(a, b, _touching.Contains((a, b)) ? "Stay" : "Enter");
-            foreach (var (a, b) in _touching.Where(p => !now.Contains(p)).ToList()) Notify(a, b, "Exit");
+            // Set first: a message that switches an object off ends that object's pairs among these (F_EndContacts).
+            var (was, gone) = (_touching, _touching.Where(p => !now.Contains(p)).ToList());
             _touching = now;
+            foreach (var p in now.ToList()) if (now.Contains(p)) Notify(p.Item1, p.Item2, was.Contains(p) ? "Stay" : "Enter");
+            foreach (var (a, b) in gone) Notify(a, b, "Exit");
+        }
+
+        /// <summary>Switching an object off ends its colliders' contacts at once (Exit now); switched on, they start afresh.</summary>
+        internal static void F_EndContacts()
+        {
+            foreach (var (a, b) in _touching.Where(p => !p.Item1.Live || !p.Item2.Live).ToList()) { _touching.Remove((a, b)); Notify(a, b, "Exit"); }
         }
 
         static void Notify(Collider2D a, Collider2D b, string phase)

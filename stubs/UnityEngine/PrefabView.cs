@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): what a missing prefab asset would have held, read from a small view
 // file Resources/<path>.json: layer, tag, whether it starts active, colliders, a rigidbody and its drag and mass, more components, fields
 // that point at a component on the object itself ("own") or at another prefab ("links") rather than at a child, field values of the
-// scripts on the object ("fields"), a local position, a button's wired call ("onClick"), and the same for named children. Only what a job needs.
+// scripts on the object ("fields"), a local position, a button's wired call ("onClick"), the state its animator starts in ("animator"),
+// and the same for named children. Only what a job needs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,6 +26,7 @@ namespace UnityEngine
             public List<string> own = new List<string>();
             public List<Link> links = new List<Link>();
             public Vector2 position;
+            public string animator;
         }
         [Serializable] class ColliderView { public bool circle; public Vector2 size = Vector2.one; public Vector2 offset; public float radius = 0.5f; public bool isTrigger; }
         [Serializable] class Link { public string field; public string path; }
@@ -83,6 +85,7 @@ namespace UnityEngine
                     if (value == null && go.transform._children.FirstOrDefault(t => t.name == field) is Transform blank) EngineLoop.DestroyNow(blank.gameObject);
             }
             if (v.position != Vector2.zero) go.transform.localPosition = v.position;
+            if (!string.IsNullOrEmpty(v.animator)) go.GetComponent<Animator>().Play(v.animator);
             // "parent": the object hangs under that sibling (a path below the same parent) rather than directly there.
             if (node["parent"] is JsonNode p) go.transform.SetParent(go.transform.parent.Find((string)p), false);
             // "onClick": the object's button shows or hides the object at that path below the prefab's root (a persistent call).

@@ -115,6 +115,50 @@ public class EnemyTests
     }
 
     [Fact]
+    public void The_tiger_vanguards_melee_plays_its_own_sound()
+    {
+        Scene.Open();
+        Scene.StartGame();
+        Scene.Do("click _无敌", "spawn Enemy/EnemyAI_虎先锋 5 0", "wait 0.3", "key j", "wait 0.3", "key j", "wait 0.2");
+        var sfx = Scene.Get<AudioManager>()._AudioS_SFX;
+        var own = new[] { "拔刀", "砸地", "虎先锋直拳", "虎先锋近战1", "虎先锋近战2", "虎先锋近战3" };
+        WaitUntil(() => own.Contains(sfx.lastOneShot?.name), 20);
+    }
+
+    [Fact]
+    public void The_big_frogs_slam_leaves_its_ground_effect_and_shakes_the_screen()
+    {
+        Scene.Open();
+        Scene.StartGame();
+        var frog = Spawn<EnemyAI_大呱呱1>("Enemy/EnemyAI_大呱呱1", 5);
+        Scene.Do("click _无敌");
+        var ani = frog.GetComponent<Animator>();
+        WaitUntil(() => ani.currentState == "砸地", 30);
+        Assert.Empty(Object.FindObjectsOfType<C_特效>());
+        Scene.Do("wait 0.25");
+        var effect = Object.FindObjectsOfType<C_特效>().Single();
+        Assert.Equal(("拍地板特效(Clone)", new Vector3(2, 2)), (effect.name, effect.transform.localScale));
+        Assert.Equal("爆炸", Scene.Get<AudioManager>()._AudioS_SFX.lastOneShot.name);
+        Assert.NotEqual(0, Camera.main.transform.position.y);
+    }
+
+    [Fact]
+    public void Shaguowang_knocked_off_its_pillar_takes_hits_and_dies()
+    {
+        Scene.Open();
+        var pc = Scene.StartGame();
+        Scene.Do("click _10倍攻击", "click _无敌", "spawn Prop/Enemy_不济谷柱子 3 0", "spawn Enemy/EnemyAI_沙国王 8 0", "wait 4");
+        var boss = Object.FindObjectOfType<EnemyAI_沙国王>();
+        Assert.False(boss._在地面);
+        for (int i = 0; i < 10 && !boss._Data._Is死亡; i++)
+        {
+            var side = boss.transform.position.x > pc.transform.position.x ? "d" : "a";
+            Scene.Do($"hold {side}", $"release {side}", "key j", "wait 0.5");
+        }
+        Assert.True(boss._在地面 && boss._Data._Is死亡);
+    }
+
+    [Fact]
     public void Pots_break_under_one_swing_and_some_give_experience()
     {
         Scene.Open();

@@ -43,6 +43,18 @@ public class PlayerTests
     }
 
     [Fact]
+    public void A_light_swing_sounds_and_a_second_one_pressed_during_the_first_hits_a_wolf_still_in_reach()
+    {
+        Scene.Open();
+        Scene.StartGame();
+        var sfx = Scene.Get<AudioManager>()._AudioS_SFX;
+        Scene.Do("wait 1.5", "spawn Enemy/EnemyAI_狼剑客 3 0", "key j");
+        Assert.Equal("轻击", sfx.lastOneShot.name);
+        Scene.Do("wait 0.1", "key j", "wait 0.3");
+        Assert.Equal(39, Object.FindObjectOfType<EnemyAI_狼剑客>()._Data._Curr生命);
+    }
+
+    [Fact]
     public void A_hit_early_in_a_roll_is_a_perfect_dodge_that_costs_no_health_and_gives_a_bean()
     {
         Scene.Open();
