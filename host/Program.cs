@@ -162,7 +162,8 @@ public static class Program
         if (toggles.Any()) s.AppendLine("  toggles: " + string.Join(", ", toggles));
         if (Application.openedURLs.Count > 0) s.AppendLine("  links opened: " + string.Join(", ", Application.openedURLs));
         var bgm = BELTELIO_MonoSingleton<AudioManager>.Instance._AudioS_BGM;
-        s.AppendLine($"Music: {(bgm.isPlaying ? bgm.clip.name : "none")} (volume {bgm.volume:0.##}); effects volume {BELTELIO_MonoSingleton<AudioManager>.Instance._AudioS_SFX.volume:0.##}");
+        var sfx = BELTELIO_MonoSingleton<AudioManager>.Instance._AudioS_SFX;
+        s.AppendLine($"Music: {(bgm.isPlaying ? bgm.clip.name : "none")} (volume {bgm.volume:0.##}); effects volume {sfx.volume:0.##}, last effect {sfx.lastOneShot?.name ?? "none"}");
         var pc = UnityEngine.Object.FindObjectOfType<PlayerController>();
         if (pc != null)
         {

@@ -2,7 +2,7 @@
 // file Resources/<path>.json: layer, tag, whether it starts active, colliders, a rigidbody and its drag and mass, more components, fields
 // that point at a component on the object itself ("own") or at another prefab ("links") rather than at a child, field values of the
 // scripts on the object ("fields"), fields that point at an object below it ("refs"), a local position and scale, a button's wired call
-// ("onClick"), and the same for named children. Only what a job needs.
+// ("onClick"), the state its animator starts in ("animator"), and the same for named children. Only what a job needs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,6 +28,7 @@ namespace UnityEngine
             public List<Link> refs = new List<Link>();
             public Vector2 position;
             public float scale = 1;
+            public string animator;
         }
         [Serializable] class ColliderView { public bool circle; public Vector2 size = Vector2.one; public Vector2 offset; public float radius = 0.5f; public bool isTrigger; }
         [Serializable] class Link { public string field; public string path; }
@@ -95,6 +96,7 @@ namespace UnityEngine
                     }
             if (v.position != Vector2.zero) go.transform.localPosition = v.position;
             if (v.scale != 1) go.transform.localScale = Vector3.one * v.scale;
+            if (!string.IsNullOrEmpty(v.animator)) go.GetComponent<Animator>().Play(v.animator);
             // "parent": the object hangs under that sibling (a path below the same parent) rather than directly there.
             if (node["parent"] is JsonNode p) go.transform.SetParent(go.transform.parent.Find((string)p), false);
             // "onClick": the object's button shows or hides the object at that path below the prefab's root (a persistent call).
