@@ -188,7 +188,7 @@ public static class Program
             // Props (pots, pillars) have no state machine; a pillar keeps its health in its own fields.
             var d = Get(e, "_Data") ?? e;
             var state = Get(e, "_FSM") is object fsm ? $"state {Get(fsm, "currStateName")}{(Get(e, "_Is被定") is true ? " (immobilized)" : "")}, " : "";
-            var hp = Get(d, "_Curr生命") is object curr ? $"HP {curr:0.#}/{Get(d, "_MaxHP") ?? Get(d, "_Max生命"):0.#}" : Get(e, "_Is死亡") is true ? "broken" : "whole";
+            var hp = state == "" && Get(e, "_Is死亡") is true ? "broken" : Get(d, "_Curr生命") is object curr ? $"HP {curr:0.#}/{Get(d, "_MaxHP") ?? Get(d, "_Max生命"):0.#}" : "whole";
             s.AppendLine($"{(state == "" ? "Prop" : "Enemy")} {e.GetType().Name} at {e.transform.position}, {state}{hp}");
         }
         foreach (var m in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m is C_弹道 || m is C_特效))
