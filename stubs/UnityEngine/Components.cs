@@ -65,9 +65,9 @@ namespace UnityEngine
     {
         public float length;
         /// <summary>Child objects (paths under the animator) that the clip's curves switch on from _from
-        /// seconds into it to its end.</summary>
+        /// seconds into it to _to (where set) or until another clip plays.</summary>
         internal List<string> _active = new List<string>();
-        internal float _from;
+        internal float _from, _to;
         /// <summary>Its animation events, by time.</summary>
         internal List<ClipEvent> _events = new List<ClipEvent>();
     }
@@ -86,10 +86,10 @@ namespace UnityEngine
             var file = Resources.FilePath("AnimationClips");
             if (!File.Exists(file)) return new AnimationClip[0];
             var list = JsonUtility.FromJson<ClipList>(File.ReadAllText(file));
-            return list.clips.Select(c => new AnimationClip { name = c.name, length = c.length, _active = c.active, _from = c.from, _events = c.events.OrderBy(e => e.time).ToList() }).ToArray();
+            return list.clips.Select(c => new AnimationClip { name = c.name, length = c.length, _active = c.active, _from = c.from, _to = c.to, _events = c.events.OrderBy(e => e.time).ToList() }).ToArray();
         }
         [System.Serializable] class ClipList { public List<ClipEntry> clips = new List<ClipEntry>(); }
-        [System.Serializable] class ClipEntry { public string name; public float length; public List<string> active = new List<string>(); public float from; public List<ClipEvent> events = new List<ClipEvent>(); }
+        [System.Serializable] class ClipEntry { public string name; public float length; public List<string> active = new List<string>(); public float from, to; public List<ClipEvent> events = new List<ClipEvent>(); }
     }
 
     /// <summary>Records the state played and the floats set; the played clip switches its child objects on and calls its events.</summary>
@@ -127,7 +127,7 @@ namespace UnityEngine
             _time += dt * speed;
             for (; _next < clip._events.Count && clip._events[_next].time <= _time && gameObject.activeInHierarchy; _next++)
                 foreach (var m in gameObject._components.OfType<MonoBehaviour>().ToList()) EngineLoop.Send(m, clip._events[_next].function, clip._events[_next].@float);
-            bool on = _time >= clip._from;
+            bool on = _time >= clip._from && (clip._to <= 0 || _time < clip._to);
             foreach (var path in clip._active)
                 if (on != _on.Contains(path))
                 {

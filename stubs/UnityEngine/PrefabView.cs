@@ -2,7 +2,7 @@
 // file Resources/<path>.json: layer, tag, whether it starts active, colliders, a rigidbody and its drag and mass, more components, fields
 // that point at a component on the object itself ("own") or at another prefab ("links") rather than at a child, field values of the
 // scripts on the object ("fields"), fields that point at an object below it ("refs"), a local position and scale, a button's wired call
-// ("onClick"), the state its animator starts in ("animator"), and the same for named children. Only what a job needs.
+// ("onClick"), the state its animator starts in ("animator"), and the same for named children (a child that no field makes is made). Only what a job needs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -108,7 +108,7 @@ namespace UnityEngine
                 (button.m_SetActiveTarget, button.m_SetActiveValue) = (root.Find((string)call["setActive"]).gameObject, (bool)call["value"]);
             }
             if (node["children"] is JsonArray children)
-                foreach (var ch in children) Apply(go.transform.Find((string)ch["name"]).gameObject, ch["view"]);
+                foreach (var ch in children) Apply((go.transform.Find((string)ch["name"]) ?? Placeholders.AddChild(go.transform, (string)ch["name"])).gameObject, ch["view"]);
         }
     }
 }

@@ -144,6 +144,23 @@ public class EnemyTests
     }
 
     [Fact]
+    public void A_lightning_strike_of_the_second_frog_hurts_the_player_once_while_it_plays()
+    {
+        Scene.Open();
+        var pc = Scene.StartGame();
+        var prefab = Spawn<EnemyMono组件>("Enemy/EnemyAI_大呱呱2", 25)._落雷Prefab;
+        Object.Instantiate(prefab, pc.transform.position, Quaternion.identity)._伤害 = 10;
+        Object.Instantiate(prefab, pc.transform.position + new Vector3(4, 0), Quaternion.identity)._伤害 = 10;
+        Assert.Contains("Effect 落雷(Clone)", Program.Show());
+        Scene.Do("wait 1");
+        Assert.Equal(90, pc._Data._Curr生命);
+        // Walking into the second strike after it has played hurts no more.
+        Scene.Do("hold d", "wait 0.5", "release d", "wait 0.5");
+        Assert.Equal(90, pc._Data._Curr生命);
+        Assert.True(pc.transform.position.x > 3);
+    }
+
+    [Fact]
     public void Shaguowang_knocked_off_its_pillar_takes_hits_and_dies()
     {
         Scene.Open();

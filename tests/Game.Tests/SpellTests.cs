@@ -41,6 +41,20 @@ public class SpellTests
     }
 
     [Fact]
+    public void In_the_form_a_full_charge_bar_turns_a_dodge_and_heavy_attack_into_the_pole_vault_which_slams_the_ground()
+    {
+        Scene.Open();
+        var pc = Scene.StartGame();
+        Scene.Get<GameManager>().F_解锁_化形_广智();
+        Scene.Do("wait 1.1", "key 4", "wait 0.1");
+        var form = (PlayerState_广智救我)pc._FSM.currState;
+        form._Curr蓄力 = 100;
+        Scene.Do("key l", "key k", "wait 1");
+        Assert.Equal(0, form._Curr蓄力);
+        Assert.Contains("Effect 拍地板特效(Clone)", Program.Show());
+    }
+
+    [Fact]
     public void The_wheel_casts_the_transformation_which_swaps_the_HUD_for_its_own_bars_until_its_power_runs_out_and_the_spirit_bows_in_its_place()
     {
         Scene.Open();
