@@ -156,6 +156,13 @@ public static class Program
         if (author != null && Visible(author.transform))
             s.AppendLine("  author buttons shown: " + string.Join(", ", new[] { author._Btn_zaltatix, author._Btn_torvenex, author._Btn_Link_zaltatix, author._Btn_Link_torvenex }
                 .Where(b => Visible(b.transform)).Select(b => b.name)));
+        var menu = UnityEngine.Object.FindObjectOfType<UI_MainMenu>();
+        if (menu != null && Visible(menu.transform))
+            s.AppendLine("  like/coin/favourite fills: " + string.Join(", ", new[] { "_Btn_点赞", "_Btn_投币", "_Btn_收藏" }.Select(b => $"{((Button)Get(menu, b)).transform.GetChild(0).GetComponent<Image>().fillAmount:0.#}")) +
+                         $"; success text {(Visible(((CanvasGroup)Get(menu, "_CG_三连成功文本提示")).transform) ? "shown" : "hidden")}");
+        var tutorial = UnityEngine.Object.FindObjectOfType<UI_MainMenu_教学>();
+        if (tutorial != null && Visible(tutorial.transform))
+            s.AppendLine("  tutorial " + (Visible(tutorial._CG_教学内容.transform) ? "shown: " + string.Join(", ", new[] { tutorial._Img_键盘, tutorial._Img_手柄 }.Where(i => Visible(i.transform)).Select(i => i.name)) : "hidden"));
         foreach (var marker in UnityEngine.Object.FindObjectsOfType<C_Button_三角指针>().Where(m => m._GO_三角指针.activeSelf && Visible(m.transform)))
             s.AppendLine($"  pointer marker at {marker.name}");
         var toggles = UnityEngine.Object.FindObjectsOfType<Toggle>().Where(t => Visible(t.transform)).Select(t => $"{t.name} {(t.isOn ? "on" : "off")}");
@@ -172,11 +179,18 @@ public static class Program
                          $"mana {d._Curr法力:0.#}, stamina {d._Curr气力:0.#}, beans {d._Curr豆子}, wine {d._Curr酒}, level {d._Curr等级}");
             s.AppendLine($"Camera at {Camera.main.transform.position}");
             var hud = UnityEngine.Object.FindObjectOfType<UI_InGame_Main>();
+            // The 广智 form's bars as the HUD is fed them: HP, power (seconds left in form) and charge (full: its special moves).
+            var form = (PlayerState_广智救我)pc._FSM.states[Player_StateName_Type.广智救我];
+            var formBars = $"HP {form._Curr生命:0.#}/{Get(form, "_mMax生命"):0.#}, power {form._Curr神力:0.#}/{Get(form, "_mMax神力"):0.#}, charge {form._Curr蓄力:0.#}/{Get(form, "_mMax蓄力"):0.#}";
             if (hud != null && Visible(hud.transform))
-                s.AppendLine($"HUD: {(hud._CG_广智.alpha > 0 ? "transformed bars" : "player bars")}; spells: " + string.Join(", ",
+                s.AppendLine($"HUD: {(hud._CG_广智.alpha > 0 ? "transformed bars " + formBars : "player bars")}; spells: " + string.Join(", ",
                     new[] { hud._GO_定身术, hud._GO_聚形散气, hud._GO_身外身法, hud._GO_化形 }.Where(g => Visible(g.transform))
                         .Select(g => $"{g.name.Substring(4)} {(g.transform.Find("CD").GetComponent<Image>().fillAmount > 0 ? "cooling" : "ready")}")
                         .Append(Visible(hud._GO_精魄.transform) ? $"精魄 {(hud._Img_精魄.fillAmount < 1 ? "cooling" : "ready")}" : null).Where(x => x != null)));
+            // The wheel's animator has no open clip here: it is open while its action (Q, the right trigger) is held.
+            var wheel = UnityEngine.Object.FindObjectOfType<UI_InGame_Player_法术>();
+            if (wheel != null && Visible(wheel.transform) && BELTELIO_MonoSingleton<MyInputManager>.Instance._HMLInput.HMLPaly.右扳机.ReadValue<Vector2>() != Vector2.zero)
+                s.AppendLine("Spell wheel open");
             var layout = UnityEngine.Object.FindObjectOfType<UI_Test_测试手柄PC布局切换>();
             if (layout != null && Visible(layout.transform))
                 s.AppendLine($"Key layout: {(layout._Ani_精魄.currentState?.StartsWith("手柄") == true ? "gamepad" : "keyboard")}");

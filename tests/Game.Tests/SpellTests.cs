@@ -73,6 +73,18 @@ public class SpellTests
     }
 
     [Fact]
+    public void Show_prints_the_transformed_bars_and_a_landed_hit_raises_the_charge()
+    {
+        Scene.Open();
+        Scene.StartGame();
+        Scene.Get<GameManager>().F_解锁_化形_广智();
+        Scene.Do("wait 1.1", "spawn Enemy/EnemyAI_狼剑客 3 0", "key 4");
+        Assert.Contains("transformed bars HP 200/200, power 30/30, charge 0/100", Program.Show());
+        Scene.Do("key j", "wait 0.6");
+        Assert.Contains("charge 10/100", Program.Show());
+    }
+
+    [Fact]
     public void Clones_spend_mana_go_for_an_enemy_in_view_and_vanish_when_their_time_is_up()
     {
         Scene.Open();
