@@ -187,10 +187,8 @@ public static class Program
                     new[] { hud._GO_定身术, hud._GO_聚形散气, hud._GO_身外身法, hud._GO_化形 }.Where(g => Visible(g.transform))
                         .Select(g => $"{g.name.Substring(4)} {(g.transform.Find("CD").GetComponent<Image>().fillAmount > 0 ? "cooling" : "ready")}")
                         .Append(Visible(hud._GO_精魄.transform) ? $"精魄 {(hud._Img_精魄.fillAmount < 1 ? "cooling" : "ready")}" : null).Where(x => x != null)));
-            // The wheel's animator has no open clip here: it is open while its action (Q, the right trigger) is held.
             var wheel = UnityEngine.Object.FindObjectOfType<UI_InGame_Player_法术>();
-            if (wheel != null && Visible(wheel.transform) && BELTELIO_MonoSingleton<MyInputManager>.Instance._HMLInput.HMLPaly.右扳机.ReadValue<Vector2>() != Vector2.zero)
-                s.AppendLine("Spell wheel open");
+            if (wheel != null && Visible(wheel.transform) && wheel._Ani.currentState == "打开") s.AppendLine("Spell wheel open");
             var layout = UnityEngine.Object.FindObjectOfType<UI_Test_测试手柄PC布局切换>();
             if (layout != null && Visible(layout.transform))
                 s.AppendLine($"Key layout: {(layout._Ani_精魄.currentState?.StartsWith("手柄") == true ? "gamepad" : "keyboard")}");
