@@ -43,6 +43,7 @@ public abstract class C_交互点<T> : MonoBehaviour where T : ItemUIBase<T>
 
     void F_按下交互()
     {
+        if (!GameManager._CanPlay) return;
         F_关闭提示();
         F_交互();
     }

@@ -263,13 +263,12 @@ public class EnemyState_小呱呱_站立 : EnemyState_小呱呱
     public override void OnUpdate()
     {
         _Timer += Time.deltaTime;
-        // A chase can begin after 0.25 to 0.45s; both checks may fire on the same frame, and the
-        // later one wins.
+        // A chase can begin after 0.25 to 0.45s and then takes priority over wandering.
         if (_Data._Is追击中 && _Timer >= _MaxTimer2)//AI陷阱，检测到玩家就直接过去攻击
         {
             ChangeState(EnemyStateName_Type.追击);
         }
-        if (_Timer >= _MaxTimer)
+        else if (_Timer >= _MaxTimer)
         {
             ChangeState(EnemyStateName_Type.散步);
         }

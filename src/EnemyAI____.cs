@@ -40,7 +40,7 @@ public class EnemyState_沙国王_上柱子 : EnemyState_沙国王
         if (_Cor_攻击控制 != null)
         {
             // Stopped on the same MonoBehaviour as the component that started it.
-            _Mono.StopCoroutine(_Cor_攻击控制);
+            _Mono组件.StopCoroutine(_Cor_攻击控制);
             _Cor_攻击控制 = null;
         }
         if(tweenY != null) tweenY.Kill();

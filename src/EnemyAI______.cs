@@ -99,7 +99,7 @@ public class EnemyAI_幽魂_金池 : EnemyAI_幽魂
         // state and skips the death and stagger handling below.
         if (!_已经飞升)
         {
-            if ((_Data._Curr生命 - atk_生命) <= _Data._MaxHP / 2)
+            if (_Data._Curr生命 <= _Data._MaxHP / 2)
             {
                 _已经飞升 = true;
                 ChangeState(EnemyStateName_Type.飞升);
@@ -134,8 +134,8 @@ public class EnemyAI_幽魂_金池 : EnemyAI_幽魂
     public void F_接触僵尸_回复生命()
     {
         // Each zombie that reaches the boss heals 7.5% of max HP, for example 75 HP on a 1000 HP
-        // boss. Health is not capped at the maximum here.
-        _Data._Curr生命 += _Data._MaxHP * 0.075f;
+        // boss, up to the maximum.
+        _Data._Curr生命 = Mathf.Clamp(_Data._Curr生命 + _Data._MaxHP * 0.075f, 0, _Data._MaxHP);
         _Data.F_设置UI血量(_Data._Curr生命, _Data._MaxHP, true);
     }
 }

@@ -247,7 +247,7 @@ public class EnemyState_大呱呱1_攻击 : EnemyState_Boss
     protected IEnumerator Cor_肉蛋葱鸡()
     {
         _Mono组件._C_攻击判断._伤害 = _Mono._Data._Atk * _系数Data_大呱呱1.肉蛋葱鸡._伤害系数;
-        _Mono组件._C_攻击判断._击退力度 = _系数Data_大呱呱1.后蹬腿._击退力度;
+        _Mono组件._C_攻击判断._击退力度 = _系数Data_大呱呱1.肉蛋葱鸡._击退力度;
 
         _Ani.Play("肉蛋葱鸡_0");
         F_更新攻击方向();

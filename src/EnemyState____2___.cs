@@ -64,7 +64,6 @@ public class EnemyState_大呱呱2_攻击 : EnemyState_大呱呱1_攻击
         // Integer division gives 360 / 16 = 22 degrees, so 15 bolts cover 0 to 308 degrees.
         var du = 360 / (闪电数量 + 1);
         BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_呱呱释放电球();
-        BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_呱呱释放电球();
         
         for (int 第几个 = 0; 第几个 < 闪电数量; 第几个++)
         {

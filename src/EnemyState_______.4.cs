@@ -19,10 +19,9 @@ public class EnemyState_狼剑客_站立 : EnemyState_狼剑客
     public override void OnUpdate()
     {
         _Timer -= Time.deltaTime;
-        // A chase takes priority each frame; the timer check below can still issue a second change
-        // in the same frame.
+        // A chase takes priority each frame over the timer's wander.
         if (_Data._Is追击中) ChangeState(EnemyStateName_Type.追击);
-        if (_Timer <= 0)
+        else if (_Timer <= 0)
         {
             ChangeState(EnemyStateName_Type.散步);
 

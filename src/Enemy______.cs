@@ -136,13 +136,13 @@ public class Enemy_金池_僵尸 : MonoBehaviour, IBeAttack, I定身术
 
     public void F_定身(float 时间)
     {
+        // As for the other enemies, a freeze while frozen is ignored, so the first one's timer ends it.
+        if (_Is被定) return;
         _Is被定 = true;
         _Rb2D.velocity = Vector2.zero;
         _Ani.speed = 0;
         _GO_定身术特效.SetActive(true);
         _GO_定身术特效.transform.localScale = transform.localScale;
-        // Invoke does not cancel earlier calls, so a second freeze before the first ends is cut
-        // short by the first timer.
         Invoke(nameof(F_定身结束), 时间);
     }
     public void F_定身结束()

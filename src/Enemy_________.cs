@@ -13,12 +13,13 @@ public class Enemy_生成_金池_僵尸 : MonoBehaviour
     private void Start()
     {
         _List_生成点位 = new List<Transform>();
-        // The spawn points are read once, before the spawner is unparented, so they keep their
-        // world positions.
+        // The spawn points are read once and leave the spawner before it is unparented and moved,
+        // so they keep their world positions.
         foreach (Transform child in transform)
         {
             _List_生成点位.Add(child);
         }
+        foreach (var 点位 in _List_生成点位) 点位.parent = null;
         transform.parent = null;
         transform.position = Vector3.zero;
     }

@@ -118,20 +118,16 @@ public class GameManager : BELTELIO_MonoSingleton<GameManager>
 
     public void F_上香()
     {
-        // The guard only returns when both flags are false, so either one being true lets the
-        // offering go ahead.
-        if(!_CanPlay && !_Can上香) return;
+        // The offering needs both flags: play going on, and no offering since the last return to play.
+        if(!_CanPlay || !_Can上香) return;
         
-        // This overload also plays the sound and respawns, so after it returns a second sound and
-        // a second F_重生 follow.
+        // This overload plays the sound and respawns.
         F_上香(BELTELIO_MonoSingleton<MapManager>.Instance.F_得到当前地图()._MapID);
-        BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_上香();
-        F_重生();
     }
     public void F_上香(int mapID)
     {
-        if(!_CanPlay && !_Can上香) return;
-        // Cleared before saving, so a repeat call is blocked only while _CanPlay is also false.
+        if(!_CanPlay || !_Can上香) return;
+        // Cleared before saving, so a repeat call is blocked until play resumes.
         _Can上香 = false;
         BELTELIO_MonoSingleton<MyDataManager>.Instance.F_上香(mapID);
         BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_上香();

@@ -26,6 +26,7 @@ public class ItemUI_打坐点 : ItemUIBase<ItemUI_打坐点>
 
     void OnDestroy()
     {
+        MyInputManager.Instance._Key_Down_交互 -= F_隐藏;
     }
 
     void F_打坐()

@@ -7,7 +7,7 @@ using BELTELIO;
 public class PlayerState_广智_轻攻击 : PlayerState_广智_Base
 {
     /// <summary>
-    /// Set to 轻攻击 only when another press arrives before the current swing's timer ends.
+    /// Set to 轻攻击 or 闪避 when another press arrives before the current swing's timer ends.
     /// </summary>
     TypeName_广智 _NextState;
 
@@ -47,7 +47,7 @@ public class PlayerState_广智_轻攻击 : PlayerState_广智_Base
             }
             else
             {
-                F_广智_ChangeState(TypeName_广智.正常移动);
+                F_广智_ChangeState(_NextState);
             }
         }
     }

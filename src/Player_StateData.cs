@@ -836,7 +836,9 @@ public class Player_StateData : IStateData
         _mMax下一级所需经验 = so._下一级所需经验;
 
 
-        _mMax蓄力 = _m棍势_一段;
+        // A level-up keeps the charge levels, so the bar's maximum follows the next one as _Curr豆子 sets it.
+        int 豆子 = 游戏中升级 ? Mathf.Clamp(_mCurr豆子, 0, F_获取当前豆子上限() - 1) : 0;
+        _mMax蓄力 = 豆子 == 0 ? _m棍势_一段 : 豆子 == 1 ? _m棍势_二段 : _m棍势_三段;
         _mCurr蓄力 = 0;
 
         // Experience, gourd charges and charge levels are reset only on a full init, never on a

@@ -259,7 +259,7 @@ public class UI_InGame_Main : UIBase
                 // Killing running tweens first lets a new level-up restart the pop-up instead of
                 // stacking fades.
                 _CG_等级.DOKill();
-                var t = DOTween.Sequence();
+                var t = DOTween.Sequence().SetTarget(_CG_等级);
                 t.Append(_CG_等级.DOFade(1, 0.3f));
                 // The pop-up fades in for 0.3 s, holds for 3 s, then fades out for 0.3 s, about
                 // 3.6 s in total.
@@ -290,7 +290,7 @@ public class UI_InGame_Main : UIBase
                     _能量条_经验.F_SetVal(解析args._当前Val, 解析args._最大Val);
 
                     _CG_经验.DOKill();
-                    var t = DOTween.Sequence();
+                    var t = DOTween.Sequence().SetTarget(_CG_经验);
                     t.Append(_CG_经验.DOFade(1, 0.3f));
                     t.AppendInterval(3);
                     t.Append(_CG_经验.DOFade(0, 0.3f));

@@ -130,7 +130,7 @@ public class UI_MainMenu_作者 : UIBase
 
     private void OnDestroy()
     {
-        _CG_文字Btn.DOKill();
-        _CG_跳转Btn.DOKill();
+        _Tsf_文字Btn.DOKill();
+        _Tsf_跳转Btn.DOKill();
     }
 }

@@ -166,6 +166,9 @@ namespace DG.Tweening
         /// <summary>true: advances on unscaled time, so it runs while Time.timeScale is 0.</summary>
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t._independent = isIndependentUpdate; return t; }
 
+        /// <summary>DOKill on target kills the tween (for a sequence: the sequence and all it holds).</summary>
+        public static T SetTarget<T>(this T t, object target) where T : Tween { t._target = target; return t; }
+
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t._onComplete = action; return t; }
     }
 }

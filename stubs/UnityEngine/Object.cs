@@ -173,7 +173,8 @@ namespace UnityEngine
     {
         internal bool _awoken, _started;
         public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine, false);
-        public void StopCoroutine(Coroutine c) { if (c != null) c._stopped = true; }
+        /// <summary>Stops c only if this behaviour started it, as in the engine.</summary>
+        public void StopCoroutine(Coroutine c) { if (c != null && (object)c._owner == this) c._stopped = true; }
         public void StopAllCoroutines() => EngineLoop.StopCoroutines(this, c => !c._invoke);
         public void Invoke(string methodName, float time)
         {

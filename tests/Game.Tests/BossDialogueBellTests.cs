@@ -103,7 +103,9 @@ public class BossDialogueBellTests
         Scene.StartGame();
         Scene.Do("spawn Enemy/EnemyAI_幽魂_金池 1.5 0");
         var boss = Shown<EnemyAI_幽魂_金池>();
-        boss._Data._Curr生命 = boss._Data._MaxHP / 2 + 15;
+        boss._Data._Curr生命 = boss._Data._MaxHP / 2 + 25;
+        boss.BeAttack(20, 0, 0, Vector2.zero);
+        Assert.NotEqual(EnemyState_Boss.EnemyStateName_Type.飞升, boss._FSM.currStateName);
         Scene.Do("key j", "wait 0.3");
         Assert.Equal(EnemyState_Boss.EnemyStateName_Type.飞升, boss._FSM.currStateName);
         float hp = boss._Data._Curr生命;
@@ -112,6 +114,8 @@ public class BossDialogueBellTests
         Scene.Do("wait 12");
         Assert.NotEmpty(Object.FindObjectsOfType<Enemy_金池_僵尸>());
         Assert.True(boss._Data._Curr生命 > hp);
+        Scene.Do("wait 30");
+        Assert.Equal(boss._Data._MaxHP, boss._Data._Curr生命);
     }
 
     [Fact]
@@ -128,6 +132,15 @@ public class BossDialogueBellTests
         Scene.Do("wait 0.1");
         Assert.Equal(EnemyState_Boss.EnemyStateName_Type.受击, boss._FSM.currStateName);
         Assert.True(boss._在地面);
+        Assert.Equal(pillar.transform.position, boss.transform.position);
+
+        // The other pillar broken under the boss while it climbs, after its jump: it stays stunned at the foot.
+        for (int i = 0; i < 100 && boss._FSM.currStateName != EnemyState_Boss.EnemyStateName_Type.追击; i++) Scene.Do("wait 0.1");
+        Scene.Do("wait 0.6");
+        pillar = boss._当前柱子;
+        pillar.BeAttack(1000, 0, 0, Vector2.zero);
+        Scene.Do("wait 0.5");
+        Assert.Equal(EnemyState_Boss.EnemyStateName_Type.受击, boss._FSM.currStateName);
         Assert.Equal(pillar.transform.position, boss.transform.position);
     }
 }

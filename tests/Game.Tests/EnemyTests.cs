@@ -197,12 +197,12 @@ public class EnemyTests
     {
         Scene.Open();
         var pc = Scene.StartGame();
-        var spawner = Spawn<Enemy_生成_金池_僵尸>("Prop/Enemy_生成_金池_僵尸", 0);
+        var spawner = Spawn<Enemy_生成_金池_僵尸>("Prop/Enemy_生成_金池_僵尸", 2);
         int deaths = 0;
         spawner.F_生成一只僵尸(pc.transform, () => deaths++);
         Scene.Do("wait 0.1");
         var zombie = Object.FindObjectOfType<Enemy_金池_僵尸>();
-        Assert.Equal(6, Math.Abs(zombie.transform.position.x), 1);
+        Assert.Equal(6, Math.Abs(zombie.transform.position.x - 2), 1);
         float distance = Math.Abs(zombie.transform.position.x);
         Scene.Do("wait 1");
         Assert.True(Math.Abs(zombie.transform.position.x) < distance - 0.5f);

@@ -82,6 +82,11 @@ public class MapSaveTests
         Assert.Equal(100, pc._Data._Curr生命);
         Assert.Equal(new Vector2(6, 0), PlayerPos);
         Assert.Contains("\"_上香点_MapID\":201", File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerItemDataInfo.json")));
+        pc._Data._Curr生命 = 10;
+        Scene.Do("key escape", "key e", "wait 1.5");
+        Assert.Equal(10, pc._Data._Curr生命);
+        Scene.Do("click _Btn_继续游戏", "key e", "wait 1.5");
+        Assert.Equal(100, pc._Data._Curr生命);
 
         Scene.Open(keepSave: true);
         Scene.StartGame();

@@ -48,6 +48,8 @@ public class SpellTests
         Scene.Get<GameManager>().F_解锁_化形_广智();
         Scene.Do("wait 1.1", "key 4", "wait 0.1");
         var form = (PlayerState_广智救我)pc._FSM.currState;
+        Scene.Do("key j", "wait 0.1", "key l", "wait 1");
+        Assert.True(pc.transform.position.x > 4);
         form._Curr蓄力 = 100;
         Scene.Do("key l", "key k", "wait 1");
         Assert.Equal(0, form._Curr蓄力);
