@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 14 (bosses), 15 (dialogue) and 17 (bells and gate).</summary>
+/// <summary>Bosses, dialogue, bells and the gate.</summary>
 public class BossDialogueBellTests
 {
     static T Shown<T>() where T : Object => Object.FindObjectsOfType<T>().FirstOrDefault();

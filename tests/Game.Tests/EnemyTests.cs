@@ -7,7 +7,7 @@ using Xunit;
 using E = EnemyState_Boss.EnemyStateName_Type;
 using Object = UnityEngine.Object;
 
-/// <summary>Jobs 13 (regular enemies) and 18 (props, projectiles, effects).</summary>
+/// <summary>Regular enemies, props, projectiles and effects.</summary>
 public class EnemyTests
 {
     static T Spawn<T>(string path, float x, float y = 0) where T : Component

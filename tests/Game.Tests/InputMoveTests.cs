@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using S = Player_StateName_Type;
 
-/// <summary>Jobs 5 (move, face, camera, background layers), 8 (gourd), 20 (input layout) and 21 (status tips).</summary>
+/// <summary>Move, face, camera and background layers; the gourd; the input layout; status tips.</summary>
 public class InputMoveTests
 {
     [Fact]

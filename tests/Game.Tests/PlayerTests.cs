@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using S = Player_StateName_Type;
 
-/// <summary>Jobs 6 (staff combat), 9 (hit, death, respawn) and 10 (experience, levels, meditation).</summary>
+/// <summary>Staff combat; hit, death and respawn; experience, levels and meditation.</summary>
 public class PlayerTests
 {
     [Fact]

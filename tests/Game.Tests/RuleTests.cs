@@ -2,7 +2,7 @@ using BELTELIO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the jobs rest on, through the game's own code.</summary>
+/// <summary>The game's rules, through its own code.</summary>
 public class RuleTests
 {
     [Fact]

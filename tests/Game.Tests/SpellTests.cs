@@ -4,7 +4,7 @@ using Xunit;
 using S = Player_StateName_Type;
 using E = EnemyState_Boss.EnemyStateName_Type;
 
-/// <summary>Job 7: spells — immobilize, stealth and its ambush strike, clones, transformation, spirit.</summary>
+/// <summary>Spells: immobilize, stealth and its ambush strike, clones, transformation, spirit.</summary>
 public class SpellTests
 {
     static UI_InGame_Main Hud => Scene.Get<UIManager>()._Data._UI_InGame._InGame_Main;

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using S = Player_StateName_Type;
 
-/// <summary>Job 19: the test panels — 歪瓜's cheats (opened by its button) and UI_测试功能's toggles.</summary>
+/// <summary>The test panels — 歪瓜's cheats (opened by its button) and UI_测试功能's toggles.</summary>
 public class TestPanelTests
 {
     [Fact]
