@@ -13,7 +13,7 @@ public class C_地图 : MonoBehaviour
     void OnDisable() { foreach (var e in GetComponentsInChildren<IEnemy>(true)) e.F_隐藏(); }
 
     /// <summary> 没有上香点时就是地图自身的位置 </summary>
-    public Vector2 F_上香点位置() => _上香点 != null ? (Vector2)_上香点.transform.position : (Vector2)transform.position;
+    public Vector2 F_上香点位置() => _上香点 != null ? _上香点.transform.position : transform.position;
 
     /// <summary> 按ID找地图上的传送点，找不到时就是地图自身的位置 </summary>
     public Vector2 F_传送点位置(int 传送点ID)

@@ -16,8 +16,7 @@ public class C_旧观音禅院_门 : MonoBehaviour
         _GO_门碰撞.SetActive(true);
         // The door state is re-read from saved data each time the object is enabled, so it catches
         // up after bells are struck elsewhere.
-        List<bool> _Data_SL = BELTELIO_MonoSingleton<MyDataManager>.Instance._Data_SL._钟1;
-        foreach (bool 钟 in _Data_SL)
+        foreach (bool 钟 in BELTELIO_MonoSingleton<MyDataManager>.Instance._Data_SL._钟1)
         {
             if (钟 == false)
             {

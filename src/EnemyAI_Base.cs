@@ -35,8 +35,7 @@ public abstract class EnemyAI_Base<TAI, TState, TStateData> : MonoBehaviour,IEne
                 _首次更新Data = false;
                 Type type = typeof(TStateData);
                 var constructor = type.GetConstructor(new Type[] { typeof(TAI) });
-                var instance = constructor?.Invoke(new object[] { this });
-                _mData = instance as TStateData;
+                _mData = constructor?.Invoke(new object[] { this }) as TStateData;
                 if (_mData == null)
                 {
                     throw new Exception($"调用构造失败<<{name}<<{type.Name}>>");

@@ -156,7 +156,7 @@ public class EnemyState_小呱呱_散步 : EnemyState_小呱呱
     public override void OnEnter()
     {
         _Ani.Play("跳跃");
-        _StartPos = (Vector2)_Mono.transform.position;
+        _StartPos = _Mono.transform.position;
         if (_Mono组件._C_活动范围 != null)
         {
             _targetPos = _Mono组件._C_活动范围.F_得到范围内随机点();
@@ -294,7 +294,7 @@ public class EnemyState_小呱呱_追击 : EnemyState_小呱呱
         }
         _Ani.Play("站立");
         _Ani.Play("跳跃");
-        _StartPos = (Vector2)_Mono.transform.position;
+        _StartPos = _Mono.transform.position;
         Vector2 pos= _Data._Pos_追击目标位置;
         // Lands 1 to 3 units short of the target on the near side, with up to 0.5 vertical jitter.
         _targetPos = pos + new Vector2((pos.x < _StartPos.x ? 1 : -1) * UnityEngine.Random.Range(1f, 3f), UnityEngine.Random.Range(-0.5f, 0.5f));

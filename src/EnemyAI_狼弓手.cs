@@ -20,7 +20,7 @@ public class EnemyAI_狼弓手 : EnemyAI_Base<EnemyAI_狼弓手, EnemyState_狼�
         _已经进入初始化 = true;
 
         // Reading _Data creates the data before it is handed to each state's Init.
-        var _data2 = _Data;
+        _ = _Data;
         _FSM.AddState(EnemyStateName_Type.站立, (new EnemyState_狼弓手_站立()).Init(_Data));
         _FSM.AddState(EnemyStateName_Type.攻击, (new EnemyState_狼弓手_攻击()).Init(_Data));
         _FSM.AddState(EnemyStateName_Type.受击, (new EnemyState_狼弓手_受击()).Init(_Data));

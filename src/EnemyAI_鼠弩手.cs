@@ -15,7 +15,7 @@ public class EnemyAI_鼠弩手 : EnemyAI_狼弓手
         }
         _已经进入初始化 = true;
 
-        var _data2 = _Data;
+        _ = _Data;
         // Same idle, hit and death states as the archer, with only the attack replaced by the
         // fixed three-shot one.
         _FSM.AddState(EnemyStateName_Type.站立, (new EnemyState_狼弓手_站立()).Init(_Data));

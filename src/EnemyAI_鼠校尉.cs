@@ -28,7 +28,7 @@ public class EnemyAI_鼠校尉 : EnemyAI_狼剑客
 
         // Reading _Data here creates the 鼠校尉 data (and so the shield UI) before any state's Init
         // receives it.
-        var _data2 = _Data;
+        _ = _Data;
         _FSM.AddState(EnemyStateName_Type.站立, (new EnemyState_狼剑客_站立()).Init(_Data));
         _FSM.AddState(EnemyStateName_Type.散步, (new EnemyState_狼剑客_散步()).Init(_Data));
         _FSM.AddState(EnemyStateName_Type.追击, (new EnemyState_狼剑客_追击()).Init(_Data));

@@ -48,7 +48,6 @@ public class EnemyState_大呱呱1_攻击 : EnemyState_Boss
         {
             _Data._Mono组件.StopCoroutine(_Cor_攻击);
         }
-        var pos = (Vector2)_Mono.transform.position;
         _目标位置 = _Data._Pos_追击目标位置;
         // The integer range 0 to 5 picks one of the six moves with equal chance.
         switch (Random.Range(0, 6))

@@ -14,7 +14,6 @@ public class EnemyState_大呱呱2_攻击 : EnemyState_大呱呱1_攻击
         {
             _Data._Mono组件.StopCoroutine(_Cor_攻击);
         }
-        var pos = (Vector2)_Mono.transform.position;
         _目标位置 = _Data._Pos_追击目标位置;
 
         // Nine moves with equal chance: the six phase-1 moves plus three lightning moves.

@@ -60,8 +60,7 @@ public class EnemyState_幽魂_攻击 : EnemyState_Boss
         // Resets the animator first, so playing the same move twice in a row restarts its clip.
         _Ani.Play("New State");
         // Integer range 0 to 4, so the default arm never runs.
-        var result = Random.Range(0, 5);
-        _Cor_攻击 = result switch
+        _Cor_攻击 = Random.Range(0, 5) switch
         {
             0 => _Mono.StartCoroutine(Cor_龟派气功(有后续)),
             1 => _Mono.StartCoroutine(Cor_双峰贯耳(有后续)),

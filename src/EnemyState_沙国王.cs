@@ -164,7 +164,7 @@ public class EnemyState_沙国王_攻击 : EnemyState_沙国王
         AudioManager.Instance.F_Play_SFX_弓狼射箭();
         C_弹道_石头 石头 = Object.Instantiate(_Mono组件._石头Prefab, _Mono.transform.position, Quaternion.identity);
         // Aims at the target position read at throw time, not at state entry.
-        石头.F_Init((Vector2)(_Data._Pos_追击目标位置 - _Mono.transform.position).normalized, _Mono._Data._Atk, _Data._Mono);
+        石头.F_Init((_Data._Pos_追击目标位置 - _Mono.transform.position).normalized, _Mono._Data._Atk, _Data._Mono);
     }
 }
 public class EnemyState_沙国王_死亡 : EnemyState_沙国王

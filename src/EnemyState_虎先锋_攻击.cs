@@ -54,7 +54,6 @@ public class EnemyState_虎先锋_攻击 : EnemyState_Boss
     void F_攻击()
     {
         if (_Cor_攻击 != null) _Data._Mono组件.StopCoroutine(_Cor_攻击);
-        Vector2 _位置 = (Vector2)_Mono.transform.position;
         _目标位置 = _Data._Pos_追击目标位置;
         // Debug switch that forces the ranged volley.
         if (GameManager._测试Boss远程攻击)
@@ -84,7 +83,7 @@ public class EnemyState_虎先锋_攻击 : EnemyState_Boss
     void F_更新攻击方向()
     {
         _目标位置 = _Data._Pos_追击目标位置;
-        Vector2 _位置 = (Vector2)_Mono.transform.position;
+        Vector2 _位置 = _Mono.transform.position;
         _攻击方向 = (_目标位置 - _位置).normalized;
         _Mono.transform.localScale = new Vector3(_攻击方向.x > 0 ? 1 : -1, 1, 1);
     }

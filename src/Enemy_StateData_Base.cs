@@ -53,7 +53,7 @@ public class Enemy_StateData_Base<TAI, TState, TStateData> : IStateData
         _Mono = mono;
         // _Mono组件 throws if the component is missing, so construction fails early rather than on a
         // later null.
-        bool bb = _Mono组件 == null;
+        _ = _Mono组件 == null;
         _StartDrag = _Mono组件._Rb2D.drag;
         // Must run after _Mono is set, since the stats lookup and animation table both read the
         // component through it.

@@ -11,7 +11,6 @@ public class ItemUI_能量条 : MonoBehaviour
     public virtual void F_SetVal(float currVal, float maxVal)
     {
         // maxVal of zero gives Infinity or NaN here, so callers must send a positive max.
-        var fill = currVal / maxVal;
-        _Img_实.fillAmount = fill;
+        _Img_实.fillAmount = currVal / maxVal;
     }
 }

@@ -52,7 +52,7 @@ public class PlayerState_精魄 : Player_StateBase
     protected Coroutine _Cor_磕头;
     protected IEnumerator Cor_磕头()
     {
-        Vector2 pos = (Vector2)_Mono组件.transform.position;
+        Vector2 pos = _Mono组件.transform.position;
         GameObject.Instantiate(_Mono组件._GO_烟雾特效Prefab, pos + new Vector2(0, 1.15f), Quaternion.identity);
        _Mono组件._SR_Model.SetAlpha(0);
         _Mono组件._Mono组件_幽魂.gameObject.SetActive(true);

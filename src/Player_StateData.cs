@@ -264,9 +264,7 @@ public class Player_StateData : IStateData
     {
         _mMono = mono;
 
-        if (_Mono组件 == null)
-        {
-        }
+        _ = _Mono组件 == null;
     }
 
     public PlayerController _Mono

@@ -70,36 +70,31 @@ public class UI_InGame : UIBase
     /// </summary>
     public ItemUI_EnemyHP F_Get_ItemUI_EnemyHP()
     {
-        var tt = Instantiate(_ItemUI_EnemyHP_Prefab, _InGame_Main._RectBasePos_ItemUI_EnemyHP);
-        return tt.F_Init();
+        return Instantiate(_ItemUI_EnemyHP_Prefab, _InGame_Main._RectBasePos_ItemUI_EnemyHP).F_Init();
     }
 
     public ItemUI_EnemyHP_带盾 F_Get_ItemUI_EnemyHP_带盾()
     {
-        var tt = Instantiate(_ItemUI_EnemyHP_带盾_Prefab, _InGame_Main._RectBasePos_ItemUI_EnemyHP);
         // The cast is needed because F_Init returns the generic type of the base prefab class.
-        return (ItemUI_EnemyHP_带盾)tt.F_Init();
+        return (ItemUI_EnemyHP_带盾)Instantiate(_ItemUI_EnemyHP_带盾_Prefab, _InGame_Main._RectBasePos_ItemUI_EnemyHP).F_Init();
     }
 
     public ItemUI_BossHP F_Get_ItemUI_BossHP()
     {
         // Boss bars go under their own container so they can stay on screen apart from per-enemy
         // bars.
-        var tt = Instantiate(_ItemUI_BossHP_Prefab, _InGame_Main._RectBasePos_ItemUI_EnemyHP_Boss);
-        return tt.F_Init();
+        return Instantiate(_ItemUI_BossHP_Prefab, _InGame_Main._RectBasePos_ItemUI_EnemyHP_Boss).F_Init();
     }
 
     public ItemUI_存档点 F_Get_ItemUI_存档点()
     {
         // Prompts share the tips container, so several at once stack in the same parent.
-        var tt = Instantiate(_ItemUI_存档点, _InGame_Main._RectBasePos_Tips);
-        return tt.F_Init();
+        return Instantiate(_ItemUI_存档点, _InGame_Main._RectBasePos_Tips).F_Init();
     }
 
     public ItemUI_打坐点 F_Get_ItemUI_打坐点()
     {
-        var tt = Instantiate(_ItemUI_打坐点, _InGame_Main._RectBasePos_Tips);
-        return tt.F_Init();
+        return Instantiate(_ItemUI_打坐点, _InGame_Main._RectBasePos_Tips).F_Init();
     }
 
     #endregion

@@ -78,8 +78,7 @@ public class UI_InGame_对话 : UIBase
                 if (canNext) break;
                 else
                 {
-                    string 当前文本 = 最终文本.Substring(0, i);
-                    _Text_对话文本.text = 当前文本;
+                    _Text_对话文本.text = 最终文本.Substring(0, i);
                 }
             }
 
