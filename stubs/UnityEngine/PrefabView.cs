@@ -2,7 +2,7 @@
 // file Resources/<path>.json: layer, tag, whether it starts active, colliders, a rigidbody and its drag and mass, more components, fields
 // that point at a component on the object itself ("own") or at another prefab ("links") rather than at a child, field values of the
 // scripts on the object ("fields"), fields that point at an object below it ("refs"), a local position and scale, a button's wired call
-// ("onClick"), the state its animator starts in ("animator"), and the same for named children (a child that no field makes is made). Only what a job needs.
+// ("onClick"), the state its animator starts in ("animator"), and the same for named children (a child that no field makes is made).
 using System;
 using System.Collections.Generic;
 using System.Linq;
