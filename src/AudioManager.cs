@@ -26,9 +26,9 @@ public class AudioManager:BELTELIO_MonoSingleton<AudioManager>
     void F_PlayBGM(string audioName)
     {
         // An unknown name only logs an error; the current BGM keeps playing.
-        if(_Dict_Name_AudioC.TryGetValue(audioName,out var aduioC))
+        if(_Dict_Name_AudioC.TryGetValue(audioName,out var audioC))
         {
-            _AudioS_BGM.clip = aduioC;
+            _AudioS_BGM.clip = audioC;
             _AudioS_BGM.Play();
         }else
         {
@@ -38,10 +38,10 @@ public class AudioManager:BELTELIO_MonoSingleton<AudioManager>
 
     void F_PlaySFX(string audioName)
     {
-        if(_Dict_Name_AudioC.TryGetValue(audioName,out var aduioC))
+        if(_Dict_Name_AudioC.TryGetValue(audioName,out var audioC))
         {
             // PlayOneShot lets effects overlap on one source instead of cutting each other off.
-            _AudioS_SFX.PlayOneShot(aduioC);
+            _AudioS_SFX.PlayOneShot(audioC);
         }else
         {
             Debug.LogError("没有音效>>" + audioName);
@@ -49,9 +49,9 @@ public class AudioManager:BELTELIO_MonoSingleton<AudioManager>
     }
     void F_PlayUISFX(string audioName)
     {
-        if(_Dict_Name_AudioC.TryGetValue(audioName,out var aduioC))
+        if(_Dict_Name_AudioC.TryGetValue(audioName,out var audioC))
         {
-            _AudioS_UISFX.PlayOneShot(aduioC);
+            _AudioS_UISFX.PlayOneShot(audioC);
         }else
         {
             Debug.LogError("没有音效>>" + audioName);
@@ -190,12 +190,12 @@ public class AudioManager:BELTELIO_MonoSingleton<AudioManager>
     /// </summary>
     public AudioSource F_GO_Play_SFX_金池长老入场()
     {
-        if (_Dict_Name_AudioC.TryGetValue("金池开场语音", out var aduioC))
+        if (_Dict_Name_AudioC.TryGetValue("金池开场语音", out var audioC))
         {
          // The copy is parented under this manager and is never destroyed here, so the caller owns
          // its cleanup.
          AudioSource     pfb_AudioS=Instantiate(_AudioS_SFX, transform);
-         pfb_AudioS.clip = aduioC;  pfb_AudioS.Play();
+         pfb_AudioS.clip = audioC;  pfb_AudioS.Play();
         return    pfb_AudioS;
         }
         else

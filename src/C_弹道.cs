@@ -25,7 +25,7 @@ public class C_弹道 : MonoBehaviour
     /// </summary>
     public event Action _攻击命中回调 = () => { };
 
-    protected HashSet<IBeAttack> _Hsah_本次受击人员 = new HashSet<IBeAttack>();
+    protected HashSet<IBeAttack> _Hash_本次受击人员 = new HashSet<IBeAttack>();
 
     protected virtual bool _命中销毁
     {
@@ -55,7 +55,7 @@ public class C_弹道 : MonoBehaviour
         // projectile.
         if (排除对象 != null)
         {
-            _Hsah_本次受击人员.Add(排除对象);
+            _Hash_本次受击人员.Add(排除对象);
         }
 
         _RB2D.velocity = dir * _speed;
@@ -79,7 +79,7 @@ public class C_弹道 : MonoBehaviour
     {
         // The hit set is cleared on enable, so a re-enabled projectile can hit targets again,
         // including an excluded one set before enabling.
-        _Hsah_本次受击人员.Clear();
+        _Hash_本次受击人员.Clear();
         BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.Subscribe(EventArgs_切换地图._EventID, F_销毁);
         BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.Subscribe(EventArgs_回到主页._EventID, F_销毁);
     }
@@ -102,7 +102,7 @@ public class C_弹道 : MonoBehaviour
                 return;
             }
 
-            if (_Hsah_本次受击人员.Contains(item))
+            if (_Hash_本次受击人员.Contains(item))
             {
                 return;
             }
@@ -111,7 +111,7 @@ public class C_弹道 : MonoBehaviour
             // faction.
             _攻击命中回调.Invoke();
 
-            _Hsah_本次受击人员.Add(item);
+            _Hash_本次受击人员.Add(item);
 
             if (item != null)
             {

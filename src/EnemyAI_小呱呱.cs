@@ -216,16 +216,16 @@ public class EnemyState_小呱呱_死亡 : EnemyState_小呱呱
         _Mono组件._Co2D_自身碰撞器.enabled = false;
         _Mono组件._Rb2D.velocity = Vector2.zero;
         _Mono组件._Ani.Play("死亡");
-        var t1 = new WaitForSeconds(0.1f);
+        var waitForSeconds = new WaitForSeconds(0.1f);
         // Five blink cycles of 0.2s each, 1s in all, before the object is deactivated.
         for (int i = 0; i < 5; i++)
         {
             _Mono组件._SR_Model.SetAlpha(0);
             _Mono组件._SR_影子.SetAlpha(0);
-            yield return t1;
+            yield return waitForSeconds;
             _Mono组件._SR_Model.SetAlpha(1);
             _Mono组件._SR_影子.SetAlpha(1);
-            yield return t1;
+            yield return waitForSeconds;
         }
         _Mono.gameObject.SetActive(false);
     }

@@ -75,16 +75,16 @@ public class EnemyMono组件 : MonoBehaviour
         _Rb2D.velocity = Vector2.zero;
         _Ani.Play("倒地");
         yield return new WaitForSeconds(1f);
-        var t1 = new WaitForSeconds(0.1f);
+        var waitForSeconds = new WaitForSeconds(0.1f);
         // Five blinks of 0.1 s off and 0.1 s on, about 1 s, before the object is deactivated.
         for (int i = 0; i < 5; i++)
         {
             _SR_Model.SetAlpha(0);
             _SR_影子.SetAlpha(0);
-            yield return t1;
+            yield return waitForSeconds;
             _SR_Model.SetAlpha(1);
             _SR_影子.SetAlpha(1);
-            yield return t1;
+            yield return waitForSeconds;
         }
         _Cor_死亡 = null;
         yield return null;

@@ -6,7 +6,7 @@ public class EnemyState_Boss_追击 : EnemyState_Boss
     [SerializeField] protected UnityEngine.Vector2 _MoveDirSpeed;
     [SerializeField] protected float 期望 = 5;
     [SerializeField] protected float _间隔 = 0.2f;
-    [SerializeField] protected int _1 = 5, _2 = 10;
+    [SerializeField] protected int _Min追击判定次数 = 5, _Max追击判定次数 = 10;
     /// <summary>
     /// Counts chase ticks since the last attack. It is reset only when an attack is chosen.
     /// </summary>
@@ -22,11 +22,11 @@ public class EnemyState_Boss_追击 : EnemyState_Boss
     public void F_计算攻击欲望()
     {
         float _欲望 = _Data._攻击欲望;
-        // Desire 100 gives fk = 0, so _1 = 2 and _2 = 5. With 期望 5, 间隔 0.2 and desire 50, fk =
-        // 7.5, so _1 = 5 and _2 = 10.
+        // Desire 100 gives fk = 0, so _Min追击判定次数 = 2 and _Max追击判定次数 = 5. With 期望 5, 间隔 0.2
+        // and desire 50, fk = 7.5, so _Min追击判定次数 = 5 and _Max追击判定次数 = 10.
         var fk = 期望 * 0.6f * (1 - _欲望 / 100) / _间隔;
-        _1 = 2 + Mathf.CeilToInt(fk / 3);
-        _2 = 5 + Mathf.CeilToInt(fk / 3 * 2);
+        _Min追击判定次数 = 2 + Mathf.CeilToInt(fk / 3);
+        _Max追击判定次数 = 5 + Mathf.CeilToInt(fk / 3 * 2);
     }
     
     public override void OnEnter()
@@ -86,9 +86,9 @@ public class EnemyState_Boss_追击 : EnemyState_Boss
 
     private bool F_判断出手()
     {
-        // The integer Random.Range excludes its upper bound, so the threshold is drawn from _1 to
-        // _2 - 1. An attack happens once the tick count exceeds that threshold.
-        if (_累计追击判定次数 > Random.Range(_1, _2))
+        // The integer Random.Range excludes its upper bound, so the threshold is drawn from
+        // _Min追击判定次数 to _Max追击判定次数 - 1. An attack happens once the tick count exceeds it.
+        if (_累计追击判定次数 > Random.Range(_Min追击判定次数, _Max追击判定次数))
         {
             _累计追击判定次数 = 0;
             return true;

@@ -172,8 +172,8 @@ public class EnemyState_大呱呱1_攻击 : EnemyState_Boss
         _Ani.Play("跳跃");
 
         // Makes 3 to 5 short hops of 0.1 s each, re-aiming at every hop.
-        var conut = Random.Range(3, 6);
-        for (int i = 0; i < conut; i++)
+        var 跳跃次数 = Random.Range(3, 6);
+        for (int i = 0; i < 跳跃次数; i++)
         {
             F_更新攻击方向();
             _攻击Timer = 0;

@@ -66,11 +66,11 @@ public class EnemyState_大呱呱2_攻击 : EnemyState_大呱呱1_攻击
         
         for (int 第几个 = 0; 第几个 < 闪电数量; 第几个++)
         {
-            var a = UnityEngine.Object.Instantiate(_Mono组件._小闪电Prefab, _Mono组件.transform.position, Quaternion.identity);
+            var 小闪电 = UnityEngine.Object.Instantiate(_Mono组件._小闪电Prefab, _Mono组件.transform.position, Quaternion.identity);
             float radians = du * 第几个 * Mathf.Deg2Rad;
             // Sin on x and cos on y means 0 degrees points up, and the angle increases clockwise.
             Vector2 dir = new Vector2(Mathf.Sin(radians), Mathf.Cos(radians));
-            a.F_Init(dir, _Mono组件._C_攻击判断._伤害);
+            小闪电.F_Init(dir, _Mono组件._C_攻击判断._伤害);
         }
         _攻击Timer = 0;
         while (_攻击Timer < 0.75f)
@@ -104,8 +104,8 @@ public class EnemyState_大呱呱2_攻击 : EnemyState_大呱呱1_攻击
         {
             F_更新攻击方向();
             BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_呱呱释放电球();
-            var a1 = UnityEngine.Object.Instantiate(_Mono组件._小闪电Prefab, _Mono组件._Tsf_嘴巴.position, Quaternion.identity);
-            a1.F_Init(_攻击方向, _Mono组件._C_攻击判断._伤害);
+            var 小闪电 = UnityEngine.Object.Instantiate(_Mono组件._小闪电Prefab, _Mono组件._Tsf_嘴巴.position, Quaternion.identity);
+            小闪电.F_Init(_攻击方向, _Mono组件._C_攻击判断._伤害);
             
             _攻击Timer = 0;
             while (_攻击Timer < 0.1f)
@@ -146,9 +146,9 @@ public class EnemyState_大呱呱2_攻击 : EnemyState_大呱呱1_攻击
             }
             // The integer Random.Range gives offsets from -18 to 17 on x and -9 to 8 on y around
             // the boss.
-            Vector2 randomRadius = (Vector2)_Mono组件.transform.position + new Vector2(Random.Range(-18, 18), Random.Range(-9, 9));
-            var a1 = UnityEngine.Object.Instantiate(_Mono组件._落雷Prefab, randomRadius, Quaternion.identity);
-            a1._伤害 = _Mono组件._C_攻击判断._伤害;
+            Vector2 落雷位置 = (Vector2)_Mono组件.transform.position + new Vector2(Random.Range(-18, 18), Random.Range(-9, 9));
+            var 落雷 = UnityEngine.Object.Instantiate(_Mono组件._落雷Prefab, 落雷位置, Quaternion.identity);
+            落雷._伤害 = _Mono组件._C_攻击判断._伤害;
             
             _攻击Timer = 0;
             while (_攻击Timer < 0.06f)

@@ -60,7 +60,7 @@ public class EnemyState_大呱呱_追击 : EnemyState_Boss_追击
 
     private bool F_判断出手()
     {
-        if (_累计追击判定次数 > Random.Range(_1, _2))
+        if (_累计追击判定次数 > Random.Range(_Min追击判定次数, _Max追击判定次数))
         {
             _累计追击判定次数 = 0;
             return true;

@@ -46,18 +46,18 @@ public class EnemyState_幽魂_散步 : EnemyState_Boss
         // At speed 1 the timer grows one unit per second, so comparing it with the distance gives
         // a constant walking speed.
         _Timer += Time.deltaTime * _Speed;
-        Vector2 a;
+        Vector2 movePos;
         if (_Timer <= _Distance)
         {
-            a = Vector2.Lerp(_StartPos, _targetPos, _Timer / _Distance);
+            movePos = Vector2.Lerp(_StartPos, _targetPos, _Timer / _Distance);
         }
         else
         {
-            a = _targetPos;
+            movePos = _targetPos;
             _Mono.ChangeState(EnemyStateName_Type.站立);
         }
 
         // MovePosition moves the body through physics, so walls are still respected.
-        _Rb2D.MovePosition(a);
+        _Rb2D.MovePosition(movePos);
     }
 }

@@ -184,12 +184,12 @@ public class EnemyState_沙国王_站立 : EnemyState_沙国王
 {
     private float _朝向玩家Timer;
     float _期望 = 5f;
-    float _1 = 1, _2 = 5;
+    float _Min站立时间 = 1, _Max站立时间 = 5;
     
     public override EnemyState_Boss Init(Enemy_StateData_Boss data)
     {
-        // This result is never stored, so _1 and _2 still set the idle range. With _攻击欲望 = 60: 0.6
-        // * 5 - 1 = 2, inside the 0.75..3.75 clamp.
+        // This result is never stored, so _Min站立时间 and _Max站立时间 still set the idle range. With
+        // _攻击欲望 = 60: 0.6 * 5 - 1 = 2, inside the 0.75..3.75 clamp.
         var result = Mathf.Clamp(data._攻击欲望 / 100f * _期望 - 1f, 0.75f, 3.75f);
         return base.Init(data);
     }
@@ -204,7 +204,7 @@ public class EnemyState_沙国王_站立 : EnemyState_沙国王
             _Ani.Play("趴");
         }
         // Idle lasts a random 1 to 5 seconds.
-        _Timer = Random.Range(_1, _2);
+        _Timer = Random.Range(_Min站立时间, _Max站立时间);
         _朝向玩家Timer = .5f;
     }
     public override void OnExit() { }

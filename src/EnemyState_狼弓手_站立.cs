@@ -14,13 +14,13 @@ public class EnemyState_狼弓手_站立 : EnemyState_狼弓手
         _攻击间隔 = 0;
         // Scale from 0 to 5 as desire falls from 100 to 0; desire above 100 makes it negative.
         float _生成 = ((100 - data._攻击欲望) / 100f) * 5;
-        _1 = 0.2f + _生成 * 0.6f;
-        _2 = _1 + 0.2f + _生成 * 0.4f;
+        _Min攻击间隔 = 0.2f + _生成 * 0.6f;
+        _Max攻击间隔 = _Min攻击间隔 + 0.2f + _生成 * 0.4f;
         return base.Init(data);
     }
 
-    float _1 = 0.5f;
-    float _2 = 3.5f;
+    float _Min攻击间隔 = 0.5f;
+    float _Max攻击间隔 = 3.5f;
     float _攻击间隔;
     public override void OnEnter()
     {
@@ -57,7 +57,7 @@ public class EnemyState_狼弓手_站立 : EnemyState_狼弓手
                 {
                     // A new cooldown is drawn only when an attack starts; while it is still
                     // running the archer waits here facing the target.
-                    _攻击间隔 = Random.Range(_1, _2);
+                    _攻击间隔 = Random.Range(_Min攻击间隔, _Max攻击间隔);
                     ChangeState(EnemyStateName_Type.攻击);
                 }
             }

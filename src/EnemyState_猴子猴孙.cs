@@ -171,7 +171,7 @@ public class EnemyState_猴子猴孙_死亡 : EnemyState_猴子猴孙
         _Rb2D.velocity = Vector2.zero;
         _Ani.Play("倒地");
         yield return new WaitForSeconds(0.75f);
-        var t1 = new WaitForSeconds(0.1f);
+        var waitForSeconds = new WaitForSeconds(0.1f);
 
         // Five off/on blinks at 0.1 s each (1 s in all), then hidden for 0.1 s before the object
         // is destroyed.
@@ -179,14 +179,14 @@ public class EnemyState_猴子猴孙_死亡 : EnemyState_猴子猴孙
         {
             _Mono组件._SR_Model.SetAlpha(0);
             _Mono组件._SR_影子.SetAlpha(0);
-            yield return t1;
+            yield return waitForSeconds;
             _Mono组件._SR_Model.SetAlpha(1);
             _Mono组件._SR_影子.SetAlpha(1);
-            yield return t1;
+            yield return waitForSeconds;
         }
         _Mono组件._SR_Model.SetAlpha(0);
         _Mono组件._SR_影子.SetAlpha(0);
-        yield return t1;
+        yield return waitForSeconds;
         GameObject.Destroy(_Mono.gameObject);
     }
     /// <summary> OnExit OnUpdate </summary>

@@ -236,14 +236,14 @@ public class Enemy_StateData_Base<TAI, TState, TStateData> : IStateData
     protected void F_初始化()
     {
         //设置数值
-        SO_Item_Enemy dd = BELTELIO_MonoSingleton<MyDataManager>.Instance._Data_Enemy.F_GetVal(_Mono组件._EnemyName);
-        _MaxHP = dd._生命值;
-        _Atk = dd._攻击力;
-        _僵直数值上限 = dd._僵直上限;
-        _僵直数值增长 = dd._僵直增幅;
-        _Max僵直数值 = dd._僵直数值;
-        _击杀经验值 = dd._击杀经验值;
-        _攻击欲望 = dd._攻击欲望;
+        SO_Item_Enemy _EnemyData = BELTELIO_MonoSingleton<MyDataManager>.Instance._Data_Enemy.F_GetVal(_Mono组件._EnemyName);
+        _MaxHP = _EnemyData._生命值;
+        _Atk = _EnemyData._攻击力;
+        _僵直数值上限 = _EnemyData._僵直上限;
+        _僵直数值增长 = _EnemyData._僵直增幅;
+        _Max僵直数值 = _EnemyData._僵直数值;
+        _击杀经验值 = _EnemyData._击杀经验值;
+        _攻击欲望 = _EnemyData._攻击欲望;
 
         _Dict_Anis_name_time = new Dictionary<string, float>();
         // Caches clip lengths by name; a duplicate name keeps the first clip's length.
@@ -259,9 +259,9 @@ public class Enemy_StateData_Base<TAI, TState, TStateData> : IStateData
         _Mono组件._C_攻击判断._阵营 = _Mono._阵营;
         // Detaches the move marker so it stays at world positions instead of following the enemy.
         _Mono组件._Tsf_移动目标.parent = null;//跟随物体剥离
-        _Mono._FSM.OnStateChange += ((a, b) =>
+        _Mono._FSM.OnStateChange += ((last, now) =>
         {
-            _Mono.当前状态_仅显示 = b;
+            _Mono.当前状态_仅显示 = now;
         });
     }
     public virtual void F_获取血条UI()

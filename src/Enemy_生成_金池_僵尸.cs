@@ -24,13 +24,13 @@ public class Enemy_生成_金池_僵尸 : MonoBehaviour
         transform.position = Vector3.zero;
     }
 
-    public void F_生成一只僵尸(Transform tag, System.Action 死亡回调 = null)
+    public void F_生成一只僵尸(Transform tsf, System.Action 死亡回调 = null)
     {
         int temp_随机生成点位ID = Random.Range(0, _List_生成点位.Count);
         // The smoke is drawn 1 unit up and 3 units toward the camera, so it covers the zombie.
         Instantiate(_GO_烟雾特效Prefab, _List_生成点位[temp_随机生成点位ID].position + new Vector3(0, 1, -3), Quaternion.identity);
-        var modelss = Instantiate(_金池僵尸Prefab, _List_生成点位[temp_随机生成点位ID].position,
+        var _僵尸 = Instantiate(_金池僵尸Prefab, _List_生成点位[temp_随机生成点位ID].position,
             Quaternion.identity);
-        modelss.F_SetTaget(tag, 死亡回调);
+        _僵尸.F_SetTaget(tsf, 死亡回调);
     }
 }

@@ -442,9 +442,9 @@ public class PlayerState_AK : Player_StateBase
     void F_开火()
     {
 
-        var firework = Object.Instantiate(_Mono组件._GO_枪焰, _Mono组件._Tsf_枪焰.position, Quaternion.identity);
+        var muzzleFlash = Object.Instantiate(_Mono组件._GO_枪焰, _Mono组件._Tsf_枪焰.position, Quaternion.identity);
         // The muzzle flash copies the player's scale so it is mirrored together with the facing.
-        firework.transform.localScale = _Mono组件.transform.localScale;
+        muzzleFlash.transform.localScale = _Mono组件.transform.localScale;
         // With the default interval of 0.03 s this gives about 33 shots per second, limited to at
         // most one per frame.
         _Timer = _Mono组件._子弹间隔CD;

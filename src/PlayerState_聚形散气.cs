@@ -36,14 +36,14 @@ public class PlayerState_聚形散气 : Player_StateBase
         _Data._Is聚形散气 = true;
         // For the first 0.3 s the player cannot move, attack or drink; after that, movement at
         // speed 10 is allowed.
-        _Timer2 = 0.3f;
+        _前摇Timer = 0.3f;
 
         BELTELIO.BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_完美闪避();
     }
 
 
     float _EnterDrag;
-    float _Timer2;
+    float _前摇Timer;
     bool _前摇结束;
     EnemyAI_猴子猴孙_聚形散气 _猴子猴孙_聚形散气;
     public override void OnExit()
@@ -64,8 +64,8 @@ public class PlayerState_聚形散气 : Player_StateBase
         _Timer -= Time.deltaTime;
         if (!_前摇结束)
         {
-            _Timer2 -= Time.deltaTime;
-            if (_Timer2 <= 0)
+            _前摇Timer -= Time.deltaTime;
+            if (_前摇Timer <= 0)
             {
                 _前摇结束 = true;
             }
@@ -104,7 +104,7 @@ public class PlayerState_聚形散气 : Player_StateBase
         
         // Drinking puts the player back into a 0.6 s lock and heals by the max health times the
         // gourd rate.
-        _Timer2 = 0.6f;
+        _前摇Timer = 0.6f;
         _前摇结束 = false;
         _Rb2D.velocity = Vector2.zero;
         _Ani.Play("喝酒");

@@ -23,10 +23,10 @@ public class PlayerState_蓄力 : Player_StateBase
 
     public void F_豆子变化时(BELTELIO_EventArgs args)
     {
-        var xx = (EventArgs_Player_豆子_Change)args;
+        var curr_args = (EventArgs_Player_豆子_Change)args;
        // The sound plays only when the count changes to a nonzero value, not when it is reset to
        // zero.
-       if(xx._当前Val!= 0)
+       if(curr_args._当前Val!= 0)
        {
         BELTELIO.BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_玩家_蓄力加豆子时();
        }

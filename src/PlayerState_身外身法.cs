@@ -51,12 +51,12 @@ public class PlayerState_身外身法 : Player_StateBase
             }
             GameObject.Instantiate(_Mono组件._GO_烟雾特效Prefab, pos + new Vector2(0, 1.15f), Quaternion.identity);
 
-            var monket = GameObject.Instantiate(_Mono组件._PlayerAI_猴子猴孙, pos, Quaternion.identity);
+            var monkey = GameObject.Instantiate(_Mono组件._PlayerAI_猴子猴孙, pos, Quaternion.identity);
             if (!朝向右边)
             {
-                monket.transform.localScale = new Vector3(-1, 1, 1);
+                monkey.transform.localScale = new Vector3(-1, 1, 1);
             }
-            monket.F_绑定玩家(_Mono,_Data_Player_技能._持续时间);
+            monkey.F_绑定玩家(_Mono,_Data_Player_技能._持续时间);
         }
     }
     #region 状态函数

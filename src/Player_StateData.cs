@@ -777,7 +777,7 @@ public class Player_StateData : IStateData
             // Maps clip names to clip lengths. TryAdd keeps the first clip when names repeat.
             _Dict_AniName_time.TryAdd(clip.name, clip.length);
         }
-        _Mono._FSM.OnStateChange += (a, b) => { 当前状态_仅显示 = b;  };
+        _Mono._FSM.OnStateChange += (last, now) => { 当前状态_仅显示 = now;  };
     }
     public void F_初始化属性(bool 游戏中升级 = false)
     {

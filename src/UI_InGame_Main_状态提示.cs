@@ -39,8 +39,8 @@ public class UI_InGame_Main_状态提示 : MonoBehaviour
         }
     }
     float timer;
-    float val_1;
-    float time_1 = 0.5f;
+    float _目标Alpha;
+    float _闪烁间隔 = 0.5f;
     private void Awake()
     {
         _MainCamera = Camera.main;
@@ -64,22 +64,22 @@ public class UI_InGame_Main_状态提示 : MonoBehaviour
             timer -= Time.deltaTime;
             if (timer <= 0)
             {
-                timer = time_1;
+                timer = _闪烁间隔;
                 // Alternates between bright (0.7 to 1) and dim (0 to 0.3) targets every 0.5 s,
                 // which makes the pulse.
-                val_1 = _CG.alpha < 0.5f ? Random.Range(0.7f, 1f) : Random.Range(0, 0.3f);
+                _目标Alpha = _CG.alpha < 0.5f ? Random.Range(0.7f, 1f) : Random.Range(0, 0.3f);
             }
 
             // Eases alpha toward the target; at 60 fps each frame closes about 8% of the gap.
-            _CG.alpha = Mathf.Lerp(_CG.alpha, val_1, 5 * Time.deltaTime);
+            _CG.alpha = Mathf.Lerp(_CG.alpha, _目标Alpha, 5 * Time.deltaTime);
         }
     }
     Sequence sequence;
     public void F_显示玩家状态提示(BELTELIO_EventArgs args)
     {
-        EventArgs_Player状态提示 aa = (EventArgs_Player状态提示)args;
-        string s = aa._Tips;
-        _Tsf_PlayerUI = aa._Tsf_PlayerUI;
+        EventArgs_Player状态提示 解析args = (EventArgs_Player状态提示)args;
+        string s = 解析args._Tips;
+        _Tsf_PlayerUI = 解析args._Tsf_PlayerUI;
         // Kills the previous pop-up so a new hint restarts from scale 0.3 instead of mixing two
         // tweens.
         sequence?.Kill();

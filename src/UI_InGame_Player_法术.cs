@@ -37,11 +37,11 @@ public class UI_InGame_Player_法术 : MonoBehaviour, IPointerDownHandler,IPoint
 
         // A null event comes from the gamepad trigger, so only the close animation plays.
         if (eventData == null) return;// 右键手柄
-        Vector2 _0 = _RTsf.position;
-        Vector2 _1 = eventData.position;
+        Vector2 _中心点 = _RTsf.position;
+        Vector2 _松开点 = eventData.position;
 
-        Vector2 _defluxion = _1 - _0;
-        float _defluxionMod = Vector2.Distance(_0, _1);
+        Vector2 _defluxion = _松开点 - _中心点;
+        float _defluxionMod = Vector2.Distance(_中心点, _松开点);
 
         // Releasing within 30 px of the centre or 230 px or more away cancels the cast.
         if (_defluxionMod<230&&_defluxionMod>30)
